@@ -1,0 +1,54 @@
+using System.Configuration;
+using System.IO;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Rallavik.UseTerm.Abstract.Utils {
+  /// <summary>
+  /// Stores one XML-serialized instance of T as the body of a configuration section.
+  /// </summary>
+  public class XmlSection<T> : ConfigurationSection where T: class {
+    private XmlSerializer serializer;
+    public T ConfigurationItem;
+    
+    public static T GetSection(string sectionName) {
+      var section = (XmlSection<T>) ConfigurationManager.GetSection(sectionName);
+      // Null when the section is absent. The cast throws if the section is declared with another
+      // type.
+      return (null == section) ? null : section.ConfigurationItem;
+    }
+    
+    public static T GetSection(string sectionName, Configuration configuration) {
+      var section = (XmlSection<T>)configuration.GetSection(sectionName);
+      return (null == section) ? null : section.ConfigurationItem;
+    }
+    
+    protected override void Init() {
+      base.Init();
+
+      // Creates an XmlSerializer to serialize/deserialize the instance of T stored in
+      // this configuration section.
+      XmlRootAttribute attribute = new XmlRootAttribute(SectionInformation.Name);
+      serializer = new XmlSerializer(typeof(T), attribute);
+    }
+
+    protected override void DeserializeSection(XmlReader reader) {
+      ConfigurationItem = (T)serializer.Deserialize(reader);
+    }
+
+    protected override string SerializeSection(ConfigurationElement parentElement, string name, ConfigurationSaveMode saveMode) {
+      if (ConfigurationItem != null) {
+        var sb = new XmlSectionWriter(new StringWriter());
+        serializer.Serialize(sb, ConfigurationItem);
+        return sb.ToString();
+      } else {
+        // A null item produces an empty section body.
+        return "";
+      }
+    }
+    /// <summary>
+    /// Reported as always modified, so Save always writes the section.
+    /// </summary>
+    protected override bool IsModified() { return true; }
+  }
+}

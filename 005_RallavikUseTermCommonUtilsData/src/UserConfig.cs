@@ -1,0 +1,261 @@
+using System.Configuration;
+using System;
+using System.Globalization;
+namespace Rallavik.UseTerm.Common.Utils.Data
+{
+	/// <summary>
+	/// All state is static. A setting is read from the per-user section named by keyUserSettings
+	/// first, then from the first section of the exe's applicationSettings group.
+	/// </summary>
+	public class UserConfig
+	{
+		private const string keyUserSettings = "application.userSettings";
+		private static Configuration userConfig;
+		private static bool userSettingsDisabled;
+		private static AppSettingsSection userSettings;
+		private static Configuration appConfig;
+		private static ClientSettingsSection appSettings;
+		private static AppSettingsSection UserSettings
+		{
+			get
+			{
+				// The section is loaded once. If opening the user configuration fails, the
+				// disabled flag stays set for the life of the process, and every read then returns
+				// an empty string.
+				if (UserConfig.userSettings == null && !UserConfig.userSettingsDisabled)
+				{
+					try
+					{
+					    UserConfig.userConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal);
+					}
+					catch
+					{
+						UserConfig.userSettingsDisabled = true;
+						AppSettingsSection result = null;
+						return result;
+					}
+					// Because the work runs in a finally block, a thread abort cannot stop it
+					// between fetching, creating and saving the section.
+					try
+					{
+					}
+					finally
+					{
+					    // If a section of another type exists under this name, the cast throws
+					    // InvalidCastException.
+					    UserConfig.userSettings = (AppSettingsSection)UserConfig.userConfig.Sections[keyUserSettings];
+						bool flag = UserConfig.userSettings == null;
+						if (flag)
+						{
+						    UserConfig.userSettings = new AppSettingsSection();
+						    // MachineToLocalUser allows the section to be defined at user level,
+						    // so it can be written to the user's file.
+						    UserConfig.userSettings.SectionInformation.AllowExeDefinition = ConfigurationAllowExeDefinition.MachineToLocalUser;
+							try
+							{
+							    // Errors from Add are ignored, and Save still runs.
+							    UserConfig.userConfig.Sections.Add(keyUserSettings, UserConfig.userSettings);
+							}
+							catch
+							{
+							}
+						    UserConfig.userConfig.Save();
+						}
+					}
+				}
+			    return UserConfig.userSettings;
+			}
+		}
+		private static ClientSettingsSection AppSettings
+		{
+			get
+			{
+				bool flag = UserConfig.appSettings == null;
+				if (flag)
+				{
+					// If the applicationSettings group is missing or empty, appSettings stays null
+					// and the file is opened again on every call. Only the first section in the
+					// group is used.
+					UserConfig.appConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+					ConfigurationSectionGroup sectionGroup = UserConfig.appConfig.GetSectionGroup("applicationSettings");
+					bool flag2 = sectionGroup != null && sectionGroup.Sections.Count > 0;
+					if (flag2)
+					{
+						UserConfig.appSettings = (ClientSettingsSection)sectionGroup.Sections.Get(0);
+					}
+				}
+				return UserConfig.appSettings;
+			}
+		}
+		public static string GetSetting(string name)
+		{
+			// A missing setting and an empty setting both come back as an empty string.
+			bool flag = UserConfig.userSettingsDisabled;
+			string result;
+			if (flag)
+			{
+			    result = string.Empty;
+			}
+			else
+			{
+				AppSettingsSection userSettings = UserConfig.UserSettings;
+				bool flag2 = userSettings == null;
+				if (flag2)
+				{
+				    result = string.Empty;
+				}
+				else
+				{
+					KeyValueConfigurationElement keyValueConfigurationElement = userSettings.Settings[name];
+					bool flag3 = keyValueConfigurationElement != null;
+					if (flag3)
+					{
+					    result = keyValueConfigurationElement.Value;
+					}
+					else
+					{
+						bool flag4 = UserConfig.AppSettings != null;
+						if (flag4)
+						{
+							SettingElement settingElement = UserConfig.AppSettings.Settings.Get(name);
+							bool flag5 = settingElement != null;
+							if (flag5)
+							{
+							    result = settingElement.Value.ValueXml.InnerText;
+							    return result;
+							}
+						}
+						result = string.Empty;
+					}
+				}
+			}
+		    return result;
+		}
+		public static int GetSettingAsInt(string name, int defaultValue)
+		{
+		    string setting = GetSetting(name);
+			bool flag = !string.IsNullOrEmpty(setting);
+			int result;
+			if (flag)
+			{
+				try
+				{
+				    // The text is parsed with InvariantCulture. Text that cannot be parsed or is
+				    // out of range gives defaultValue, so "1,000" returns defaultValue.
+				    result = int.Parse(setting, CultureInfo.InvariantCulture);
+				}
+				catch
+				{
+				    result = defaultValue;
+				}
+			}
+			else
+			{
+			    result = defaultValue;
+			}
+		    return result;
+		}
+		public static DateTime GetSettingAsDateTime(string name, DateTime defaultValue)
+		{
+		    string setting = GetSetting(name);
+			bool flag = !string.IsNullOrEmpty(setting);
+            DateTime result;
+			if (flag)
+			{
+				try
+				{
+				    result = DateTime.Parse(setting, CultureInfo.InvariantCulture);
+				}
+				catch
+				{
+				    result = defaultValue;
+				}
+			}
+			else
+			{
+			    result = defaultValue;
+			}
+		    return result;
+		}
+		public static DateTime? GetSettingAsDateTime(string name)
+		{
+		    string setting = GetSetting(name);
+            DateTime? result;
+			if (!string.IsNullOrEmpty(setting))
+			{
+				try
+				{
+				    result = DateTime.Parse(setting, CultureInfo.InvariantCulture);
+				}
+				catch
+				{
+				    result = null;
+				}
+			}
+			else
+			{
+			    result = null;
+			}
+		    return result;
+		}
+		public static bool GetSettingAsBoolean(string name, bool defaultValue)
+		{
+		    string setting = GetSetting(name);
+			// bool.Parse accepts only "true" or "false", ignoring case, and throws FormatException
+			// for anything else. Enum.Parse throws for names it does not know.
+			return (!string.IsNullOrEmpty(setting)) ? bool.Parse(setting) : defaultValue;
+		}
+		public static T GetSettingAsEnum<T>(string name, T defaultValue)
+		{
+		    string setting = GetSetting(name);
+		    return (!string.IsNullOrEmpty(setting)) ? (T)((object)Enum.Parse(typeof(T), setting)) : defaultValue;
+		}
+		public static void SetSetting(string name, string value)
+		{
+		    bool flag1 = UserSettings != null && UserSettings.Settings != null;
+			if (flag1)
+			{
+			    // Removing the key first makes Add replace the value instead of adding to an
+			    // existing entry.
+			    UserSettings.Settings.Remove(name);
+			    UserSettings.Settings.Add(name, value);
+			}
+			bool flag = userConfig != null;
+			if (flag)
+			{
+			    // The user file is saved on every call. Minimal mode writes only the properties
+			    // that changed.
+			    userConfig.Save(ConfigurationSaveMode.Minimal);
+			}
+		}
+		public static void RemoveSetting(string name)
+		{
+			bool flag = UserSettings != null && UserSettings.Settings != null;
+			if (flag)
+			{
+			    UserSettings.Settings.Remove(name);
+			}
+			bool flag2 = userConfig != null;
+			if (flag2)
+			{
+			    userConfig.Save(ConfigurationSaveMode.Minimal);
+			}
+		}
+		public static void SetSetting<T>(string name, T value)
+		{
+		    bool flag1 = UserSettings != null;
+			if (flag1)
+			{
+			    UserSettings.Settings.Remove(name);
+			    // Invariant formatting lets the getters, which parse with InvariantCulture, read
+			    // the value back.
+			    UserSettings.Settings.Add(name, Convert.ToString(value, CultureInfo.InvariantCulture));
+			}
+			bool flag = userConfig != null;
+			if (flag)
+			{
+			    userConfig.Save(ConfigurationSaveMode.Minimal);
+			}
+		}
+	}
+}
