@@ -14,7 +14,7 @@ namespace Rallavik.UseTerm.Common.Localization.Interfaces
         /// True for null, a zero-length string, or an IMultilingualString whose IsEmpty is true;
         /// any other object, including whitespace strings, counts as non-empty.
         /// </summary>
-        public static bool IfStringOrMlStringIsEmpty(object v)
+        public static bool IfStringOrMlStringIsEmpty(this object v)
         {
             return
                 (v == null)

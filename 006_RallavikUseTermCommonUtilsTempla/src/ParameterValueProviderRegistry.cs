@@ -105,7 +105,7 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 				return false;
 			}
 
-			IParameterValueProvider provider;
+			INamedParameterValueProvider provider;
 			if (this.NamedProviders.TryGetValue(match.Groups[1].Value, out provider))
 			{
 				// Only the part after the colon is passed on; the named provider never sees its
@@ -153,7 +153,7 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 				return false;
 			}
 
-			IParameterValueProvider provider;
+			INamedParameterValueProvider provider;
 			if (!this.NamedProviders.TryGetValue(match.Groups[1].Value, out provider))
 				throw new InvalidOperationException(string.Format(parameterIsNotDefined, parameterName, match.Groups[1].Value));
 
