@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Rallavik.UseTerm.Abstract.Documents;
 using Rallavik.UseTerm.Abstract.Documents.Search;
 using Rallavik.UseTerm.Abstract.Documents.Storages;
 using Rallavik.UseTerm.Abstract.ErrorHandling;
-using Rallavik.UseTerm.Abstract.Localization;
 using Rallavik.UseTerm.Abstract.Store;
 using Rallavik.UseTerm.Abstract.UsageContexts;
 using Rallavik.UseTerm.Common.Controls.HtmlLogPane;

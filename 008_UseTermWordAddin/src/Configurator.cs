@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using NLog;
 using UseTermWordAddin.Utils;
 using Application = System.Windows.Forms.Application;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Practices.Unity;
 using Rallavik.UseTerm.Abstract;
 using Rallavik.UseTerm.Abstract.Store;

@@ -5,7 +5,7 @@ using Rallavik.UseTerm.Abstract;
 using Rallavik.UseTerm.Abstract.Commands;
 using Rallavik.UseTerm.Abstract.UI;
 using Rallavik.UseTerm.Framework.DesignByContract;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using UseTermWordAddin.Properties;
 using Word = Microsoft.Office.Interop.Word;
 

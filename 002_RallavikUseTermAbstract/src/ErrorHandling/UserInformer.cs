@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Rallavik.UseTerm.Abstract.ErrorHandling.UI;
 using Rallavik.UseTerm.Abstract.UI;
 using Rallavik.UseTerm.Common.Controls.HtmlLogPane;

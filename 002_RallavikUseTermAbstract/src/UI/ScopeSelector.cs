@@ -7,7 +7,7 @@ namespace Rallavik.UseTerm.Abstract.UI
 
    using Rallavik.UseTerm.Abstract.UI.FormManagement;
 
-   using Microsoft.Practices.ServiceLocation;
+   using CommonServiceLocator;
 
    using Rallavik.UseTerm.Abstract.UI.SearchScopesEditing;
    using Rallavik.UseTerm.Abstract.Documents.Search;

@@ -4,7 +4,7 @@ namespace Rallavik.UseTerm.Abstract.UI
    using System.Collections.Generic;
    using System.Windows.Forms;
    using System.Linq;
-   using Microsoft.Practices.ServiceLocation;
+   using CommonServiceLocator;
    using Rallavik.UseTerm.Abstract.UI.FormManagement;
 
    /// <summary>

@@ -61,9 +61,10 @@ namespace Rallavik.UseTerm.Abstract.Utils
             set
             {
                 // The stored list is replaced whole, not merged, and written to disk at once. A
-                // null value throws from Select.
+                // null value throws from Select. Full mode, since Mono writes a changed custom
+                // section again only then.
                 this.OtherSettings.Scopes = new List<ScopeConfig>(value.Select(s => new ScopeConfig { Scope = s }));
-                Configuration.Save();
+                Configuration.Save(ConfigurationSaveMode.Full);
             }
         }
         

@@ -7,7 +7,7 @@ namespace Rallavik.UseTerm.Abstract.Utils {
       // A null URI gives null.
       return uri == null ? null : Path.GetFileName(uri.ToString());
     }
-    public static string GetFilePath(Uri fileUri) {
+    public static string GetFilePath(this Uri fileUri) {
       // File URIs give the local path. Any other scheme gives the full URI string.
       return (fileUri.Scheme == Uri.UriSchemeFile)
         ? fileUri.LocalPath

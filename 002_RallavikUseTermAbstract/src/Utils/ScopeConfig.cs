@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Rallavik.UseTerm.Abstract.Documents.Search;
 using Rallavik.UseTerm.Framework.DesignByContract;
 

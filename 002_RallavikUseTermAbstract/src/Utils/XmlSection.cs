@@ -32,14 +32,20 @@ namespace Rallavik.UseTerm.Abstract.Utils {
       serializer = new XmlSerializer(typeof(T), attribute);
     }
 
+    /// <summary>
+    /// The root element takes the section's name from the element read or the name given, since
+    /// Mono's configuration sets SectionInformation.Name only after it has read or written the
+    /// section.
+    /// </summary>
     protected override void DeserializeSection(XmlReader reader) {
-      ConfigurationItem = (T)serializer.Deserialize(reader);
+      reader.MoveToContent();
+      ConfigurationItem = (T)new XmlSerializer(typeof(T), new XmlRootAttribute(reader.Name)).Deserialize(reader);
     }
 
     protected override string SerializeSection(ConfigurationElement parentElement, string name, ConfigurationSaveMode saveMode) {
       if (ConfigurationItem != null) {
         var sb = new XmlSectionWriter(new StringWriter());
-        serializer.Serialize(sb, ConfigurationItem);
+        new XmlSerializer(typeof(T), new XmlRootAttribute(name)).Serialize(sb, ConfigurationItem);
         return sb.ToString();
       } else {
         // A null item produces an empty section body.

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using Rallavik.UseTerm.Abstract.UI.FormManagement;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Rallavik.UseTerm.Abstract.UI.FormManagement
 {

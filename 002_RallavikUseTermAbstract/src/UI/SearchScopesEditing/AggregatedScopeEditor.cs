@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Rallavik.UseTerm.Abstract.Documents.Search;
 using Rallavik.UseTerm.Abstract.UI.ValueBindings;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Rallavik.UseTerm.Abstract.UI.SearchScopesEditing
 {

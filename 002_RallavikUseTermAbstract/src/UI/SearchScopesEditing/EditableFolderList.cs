@@ -7,7 +7,7 @@ using Rallavik.UseTerm.Abstract.UI.ValueBindings;
 using Rallavik.UseTerm.Abstract.Properties;
 using Rallavik.UseTerm.Common.Controls.HtmlLogPane;
 using Rallavik.UseTerm.Abstract.Documents.Storages;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 namespace Rallavik.UseTerm.Abstract.UI.SearchScopesEditing
 {
 	public partial class EditableFolderList : UserControl, ScopeViewSettingsEditor

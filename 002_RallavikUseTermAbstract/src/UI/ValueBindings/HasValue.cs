@@ -49,7 +49,7 @@ namespace Rallavik.UseTerm.Abstract.UI.ValueBindings
 
         #endregion
 
-        public HasValue(Func<T> getter, Action<T> setter)
+        public HasValue(Func<T> getter, Action<T> setter = null)
         {
             this.getter = getter;
             this.setter = setter;
