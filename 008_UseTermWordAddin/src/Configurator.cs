@@ -4,7 +4,7 @@ using NLog;
 using UseTermWordAddin.Utils;
 using Application = System.Windows.Forms.Application;
 using CommonServiceLocator;
-using Microsoft.Practices.Unity;
+using Unity; using Unity.Injection; using Unity.Lifetime; using Unity.ServiceLocation;
 using Rallavik.UseTerm.Abstract;
 using Rallavik.UseTerm.Abstract.Store;
 using Rallavik.UseTerm.Abstract.Store.DataSets;
@@ -23,7 +23,6 @@ using Rallavik.UseTerm.Abstract.Documents;
 using Rallavik.UseTerm.Abstract.Documents.Storages;
 using Rallavik.UseTerm.Abstract.ErrorHandling;
 using Rallavik.UseTerm.Common.Controls.HtmlLogPane;
-using Rallavik.UseTerm.Common.Utils.Extensions;
 
 namespace UseTermWordAddin
 {
@@ -152,7 +151,7 @@ namespace UseTermWordAddin
 			// The form's lifetime manager is kept in a variable so the FormClosed handler can
 			// clear it; the next Resolve then builds a new form instead of returning the closed,
 			// disposed one.
-			var selectTermFormLifetimeManager = new ContainerControlledLifetimeManager();
+			var selectTermFormLifetimeManager = new ExternallyControlledLifetimeManager();
 			container
 				.RegisterType<SelectTermForm>(selectTermFormLifetimeManager,
 					new InjectionFactory(c =>

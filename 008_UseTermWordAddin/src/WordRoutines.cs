@@ -3,8 +3,6 @@ using System.IO;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Microsoft.Office.Interop.Word;
-using Rallavik.UseTerm.Abstract.Data;
-using Rallavik.UseTerm.Abstract.Domain;
 using Rallavik.UseTerm.Common.Utils.Data;
 using Rallavik.UseTerm.Framework.DesignByContract;
 using Rallavik.UseTerm.Abstract.Utils;
@@ -53,7 +51,7 @@ namespace UseTermWordAddin
         /// Example: "  (term).  " gives "(term)". Returns null for empty text or text made only of
         /// such characters. With \n in the text, only the first line is used.
         /// </summary>
-        public static string TrimText(string text)
+        public static string TrimText(this string text)
         {
             Match m = ignoreSymbolsAtDescriptionEndsRegex.Match(text);
             if (m.Success)

@@ -16,7 +16,7 @@ namespace UseTermWordAddin.UI
         /// <summary>
         /// Once true, the direct ActiveWindow.Hwnd read is skipped for the rest of the process.
         /// </summary>
-        private static bool ActiveWindow_Hwnd_IsAbsent = true;
+        private static bool ActiveWindow_Hwnd_IsAbsent = false;
 
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         private static extern int GetWindowText(IntPtr hWnd, StringBuilder strText, int maxCount);

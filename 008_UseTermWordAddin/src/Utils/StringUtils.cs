@@ -10,7 +10,7 @@ namespace UseTermWordAddin.Utils
         /// Appends s after a ". " separator (just " " when sb already ends in a dot). Null or blank
         /// s is ignored. limitReached is set when s is cut short or dropped.
         /// </summary>
-        public static void AddStringWithDot(StringBuilder sb, string s, ref bool limitReached, int limitLengthTo = 512)
+        public static void AddStringWithDot(this StringBuilder sb, string s, ref bool limitReached, int limitLengthTo = 512)
         {
             if (string.IsNullOrWhiteSpace(s))
                 return;
