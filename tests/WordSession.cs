@@ -21,6 +21,9 @@ namespace UseTerm.Tests
         public WordSession()
         {
             Directory.CreateDirectory(Folder);
+            // The add-in keeps its settings and term caches in the user's folders: here, the test's.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Folder, "config"));
+            Environment.SetEnvironmentVariable("XDG_CACHE_HOME", Path.Combine(Folder, "cache"));
             var ready = new ManualResetEvent(false);
             Word.Application application = null;
             Control control = null;
@@ -30,7 +33,7 @@ namespace UseTerm.Tests
                 control.CreateControl();
                 application = WordHost.Program.Start(new string[0]);
                 ready.Set();
-                System.Windows.Forms.Application.Run();
+                try { System.Windows.Forms.Application.Run(); } catch (Exception e) { System.IO.File.WriteAllText("/tmp/ui.log", e.ToString()); throw; }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
@@ -83,7 +86,7 @@ namespace UseTerm.Tests
 
         public Form Window(Word.Document document)
         {
-            return Run(() => System.Windows.Forms.Application.OpenForms.Cast<Form>().First(f => f.Text == document.Name + " - Word"));
+            return Run(() => System.Windows.Forms.Application.OpenForms.Cast<Form>().First(f => f.Handle.ToInt32() == document.ActiveWindow.Hwnd));
         }
 
         /// <summary>
@@ -91,7 +94,9 @@ namespace UseTerm.Tests
         /// </summary>
         public void Select(Word.Document document, string text, int occurrence = 0)
         {
-            var editor = (RichTextBox)Window(document).Controls.Find("editor", true)[0];
+            var window = Window(document);
+            var editor = (RichTextBox)window.Controls.Find("editor", true)[0];
+            Run(() => document.ActiveWindow.SetFocus());
             int start = Run(() =>
             {
                 int at = -1;

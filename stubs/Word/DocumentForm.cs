@@ -38,6 +38,7 @@ namespace Microsoft.Office.Interop.Word
             selectionTimer.Tick += (sender, args) => SyncSelection();
             FormClosed += (sender, args) => selectionTimer.Dispose();
             Activated += (sender, args) => window.Document.Application.Activate(window.Document);
+            editor.Enter += (sender, args) => window.Document.Application.Activate(window.Document);
             FormClosed += (sender, args) =>
             {
                 if (window.Document.ActiveWindow == window)

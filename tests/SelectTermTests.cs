@@ -1,0 +1,178 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Rallavik.UseTerm.Abstract.ErrorHandling.UI;
+using Rallavik.UseTerm.Abstract.UI;
+using Rallavik.UseTerm.Common.Controls.HtmlLogPane;
+using Xunit;
+using Word = Microsoft.Office.Interop.Word;
+
+namespace UseTerm.Tests
+{
+    /// <summary>
+    /// Choosing a term in the term-selection window and inserting a reference to it.
+    /// </summary>
+    [Collection("Word")]
+    public class SelectTermTests
+    {
+        private readonly WordSession word;
+
+        public SelectTermTests(WordSession word)
+        {
+            this.word = word;
+        }
+
+        /// <summary>
+        /// A saved document in a folder of its own with the terms made from the phrases.
+        /// </summary>
+        private Word.Document Glossary(string folder, string name, string text, params string[] terms)
+        {
+            Directory.CreateDirectory(Path.Combine(word.Folder, folder));
+            var doc = word.Open(word.File(Path.Combine(folder, name), text));
+            foreach (var term in terms)
+            {
+                int count = word.Run(() => doc.Bookmarks.Count);
+                word.Select(doc, term);
+                word.Keys("ctrl+d");
+                word.WaitFor(() => doc.Bookmarks.Count == count + 1);
+            }
+            word.Run(() => doc.Save());
+            return doc;
+        }
+
+        private SelectTermForm OpenSelection(Word.Document doc, string caretAfter)
+        {
+            word.Select(doc, caretAfter);
+            int end = word.Run(() => word.Application.Selection.End);
+            word.Run(() => doc.Range(end, end).Select());
+            word.WaitFor(() => word.Application.Selection.Start == end);
+            word.Keys("ctrl+space");
+            return (SelectTermForm)word.OpenForm(f => f is SelectTermForm);
+        }
+
+        private T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)word.Run(() => form.Controls.Find(name, true)[0]);
+        }
+
+        /// <summary>
+        /// Types into the term box of the window.
+        /// </summary>
+        private void Type(SelectTermForm form, string keys)
+        {
+            var text = Find<TextBox>(form, "termTextBox");
+            word.Run(() => { form.Activate(); text.Focus(); });
+            word.Keys(keys);
+        }
+
+        private void ChooseScope(SelectTermForm form, string title)
+        {
+            var combo = Find<ComboBox>(form, "comboBox1");
+            word.Run(() => combo.SelectedItem = combo.Items.Cast<object>().First(i => i.ToString() == title));
+        }
+
+        private string[] Listed(SelectTermForm form)
+        {
+            var list = Find<ListView>(form, "terms");
+            return word.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray());
+        }
+
+        [Fact]
+        public void TypedPhraseBecomesAReferenceToTheChosenTerm()
+        {
+            Glossary("letters", "greek.doc", "Alpha is the first letter.\nBeta is the second letter.\n", "Alpha", "Beta");
+            var doc = Glossary("letters", "text.doc", "We use Al\n");
+            var form = OpenSelection(doc, "Al");
+            var text = Find<TextBox>(form, "termTextBox");
+            Assert.Equal("Al", word.Run(() => text.Text));
+
+            ChooseScope(form, "Current folder");
+            word.WaitFor(() => Listed(form).Length == 2);
+            Type(form, "End p h");
+            Assert.Equal("Alpha", word.Run(() => text.Text));
+            Type(form, "Return");
+            word.WaitFor(() => !form.Visible);
+
+            var link = word.Run(() => doc.Hyperlinks.Cast<Word.Hyperlink>().Single());
+            Assert.Equal("We use Alpha\r", word.Run(() => doc.Content.Text));
+            Assert.Equal(Path.Combine(word.Folder, "letters", "greek.doc"), link.Address);
+            Assert.Matches("^t_[0-9a-f]{32}$", link.SubAddress);
+            Assert.Equal("is the first letter. Beta is the second letter", link.ScreenTip);
+        }
+    
+        [Fact]
+        public void LastScopeAndFoundTermsAreKeptUntilReload()
+        {
+            var glossary = Glossary("cached", "glossary.doc", "Alpha is the first letter.\nBeta is the second letter.\n", "Alpha");
+            var doc = Glossary("cached", "text.doc", "We use B\n");
+            var form = OpenSelection(doc, "B");
+            ChooseScope(form, "Current folder");
+            word.WaitFor(() => Listed(form).Length == 1);
+            Type(form, "Escape");
+            word.WaitFor(() => !form.Visible);
+
+            word.Select(glossary, "Beta");
+            word.Keys("ctrl+d");
+            word.WaitFor(() => glossary.Bookmarks.Count == 2);
+            word.Run(() => glossary.Save());
+            form = OpenSelection(doc, "B");
+            Assert.Equal("Current folder", word.Run(() => Find<ComboBox>(form, "comboBox1").Text));
+            Assert.Equal(new[] { "Alpha" }, Listed(form));
+            Assert.Contains(doc.FullName + ":LastSoughtScopeKey\" value=\"CurrentFolder\"",
+                File.ReadAllText(Path.Combine(word.Folder, "config", "Rallavik Terminauthor", "settings.config")));
+
+            Type(form, "F5");
+            word.WaitFor(() => Listed(form).Length == 2);
+            word.Run(() => form.Close());
+            var rebuilt = OpenSelection(doc, "B");
+            Assert.NotSame(form, rebuilt);
+            Type(rebuilt, "Escape");
+        }
+
+        [Fact]
+        public void DuplicateAndUnreadableDocumentsAreReportedWithLinks()
+        {
+            var glossary = Glossary("copies", "glossary.doc", "Alpha is the first letter.\n", "Alpha");
+            File.Copy(glossary.FullName, Path.Combine(word.Folder, "copies", "copy.doc"));
+            word.File(Path.Combine("copies", "broken.doc"), "<document><text>x</text><bookmark name='t_1'/></document>");
+            var doc = Glossary("copies", "text.doc", "We use A\n");
+            var form = OpenSelection(doc, "A");
+            ChooseScope(form, "Current folder");
+
+            var dialog = (ErrorDialog)word.OpenForm(f => f is ErrorDialog);
+            var messages = word.Run(() => dialog.logPane1.Messages.ToArray());
+            Assert.Equal(new[] { "Alpha" }, Listed(form));
+            var error = messages.Single(m => m.Severity == LogPaneMessageSeverities.Error);
+            Assert.EndsWith("broken.doc</a>' can't be read.", error.Text);
+            var warning = messages.Single(m => m.Severity == LogPaneMessageSeverities.Warning);
+            Assert.StartsWith("Duplicate term <a href='file://", warning.Text);
+
+            string href = warning.Text.Split('\'')[1];
+            word.Run(() => dialog.logPane1.ObjectForScripting.GetType().GetMethod("ElementClicked").Invoke(dialog.logPane1.ObjectForScripting, new object[] { "", href }));
+            var opened = word.Run(() => word.Application.ActiveDocument);
+            Assert.Equal(new Uri(href.Split('#')[0]).LocalPath, opened.FullName);
+            Assert.Equal("Alpha", word.Run(() => word.Application.Selection.Text));
+            word.Run(() => { form.Hide(); dialog.Close(); });
+        }
+
+        [Fact]
+        public void ReferenceTakesTheTermsNewDescription()
+        {
+            var glossary = Glossary("updates", "glossary.doc", "Alpha is the first letter.\n", "Alpha");
+            var doc = Glossary("updates", "text.doc", "We use Alpha\n");
+            var form = OpenSelection(doc, "Alpha");
+            ChooseScope(form, "Current folder");
+            word.WaitFor(() => Listed(form).Length == 1);
+            Type(form, "Down Return");
+            word.WaitFor(() => doc.Hyperlinks.Count == 1);
+
+            word.Select(glossary, "first");
+            word.Keys("s e c o n d");
+            word.Keys("ctrl+s");
+            word.Select(doc, "We use Alpha");
+            word.Click(doc, "Обновление термина из файла");
+            Assert.Equal("is the second letter", word.Run(() => doc.Hyperlinks.Cast<Word.Hyperlink>().Single().ScreenTip));
+        }
+    }
+}
