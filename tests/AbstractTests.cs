@@ -82,7 +82,10 @@ namespace UseTerm.Tests
         public void UserScopesAreStoredAndPredefinedOnesAreNot()
         {
             var container = new UnityContainer();
+            var previous = ServiceLocator.IsLocationProviderSet ? ServiceLocator.Current : null;
             ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+            try
+            {
             container.RegisterSingleton<CurrentFolderScope>();
             container.RegisterInstance(new SearcherManager
             {
@@ -106,6 +109,11 @@ namespace UseTerm.Tests
             Assert.Same(container.Resolve<CurrentFolderScope>(), children[0]);
             Assert.Equal("Specs", children[1].Key);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(Path.Combine(dir, "settings.config")), "<Scopes>").Count);
+            }
+            finally
+            {
+                ServiceLocator.SetLocatorProvider(() => previous);
+            }
         }
 
         [Fact]

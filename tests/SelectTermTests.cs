@@ -23,75 +23,20 @@ namespace UseTerm.Tests
             this.word = word;
         }
 
-        /// <summary>
-        /// A saved document in a folder of its own with the terms made from the phrases.
-        /// </summary>
-        private Word.Document Glossary(string folder, string name, string text, params string[] terms)
-        {
-            Directory.CreateDirectory(Path.Combine(word.Folder, folder));
-            var doc = word.Open(word.File(Path.Combine(folder, name), text));
-            foreach (var term in terms)
-            {
-                int count = word.Run(() => doc.Bookmarks.Count);
-                word.Select(doc, term);
-                word.Keys("ctrl+d");
-                word.WaitFor(() => doc.Bookmarks.Count == count + 1);
-            }
-            word.Run(() => doc.Save());
-            return doc;
-        }
-
-        private SelectTermForm OpenSelection(Word.Document doc, string caretAfter)
-        {
-            word.Select(doc, caretAfter);
-            int end = word.Run(() => word.Application.Selection.End);
-            word.Run(() => doc.Range(end, end).Select());
-            word.WaitFor(() => word.Application.Selection.Start == end);
-            word.Keys("ctrl+space");
-            return (SelectTermForm)word.OpenForm(f => f is SelectTermForm);
-        }
-
-        private T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)word.Run(() => form.Controls.Find(name, true)[0]);
-        }
-
-        /// <summary>
-        /// Types into the term box of the window.
-        /// </summary>
-        private void Type(SelectTermForm form, string keys)
-        {
-            var text = Find<TextBox>(form, "termTextBox");
-            word.Run(() => { form.Activate(); text.Focus(); });
-            word.Keys(keys);
-        }
-
-        private void ChooseScope(SelectTermForm form, string title)
-        {
-            var combo = Find<ComboBox>(form, "comboBox1");
-            word.Run(() => combo.SelectedItem = combo.Items.Cast<object>().First(i => i.ToString() == title));
-        }
-
-        private string[] Listed(SelectTermForm form)
-        {
-            var list = Find<ListView>(form, "terms");
-            return word.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray());
-        }
-
         [Fact]
         public void TypedPhraseBecomesAReferenceToTheChosenTerm()
         {
-            Glossary("letters", "greek.doc", "Alpha is the first letter.\nBeta is the second letter.\n", "Alpha", "Beta");
-            var doc = Glossary("letters", "text.doc", "We use Al\n");
-            var form = OpenSelection(doc, "Al");
-            var text = Find<TextBox>(form, "termTextBox");
+            word.Glossary("letters", "greek.doc", "Alpha is the first letter.\nBeta is the second letter.\n", "Alpha", "Beta");
+            var doc = word.Glossary("letters", "text.doc", "We use Al\n");
+            var form = word.OpenSelection(doc, "Al");
+            var text = word.Find<TextBox>(form, "termTextBox");
             Assert.Equal("Al", word.Run(() => text.Text));
 
-            ChooseScope(form, "Current folder");
-            word.WaitFor(() => Listed(form).Length == 2);
-            Type(form, "End p h");
+            word.ChooseScope(form, "Current folder");
+            word.WaitFor(() => word.Listed(form).Length == 2);
+            word.Type(form, "End p h");
             Assert.Equal("Alpha", word.Run(() => text.Text));
-            Type(form, "Return");
+            word.Type(form, "Return");
             word.WaitFor(() => !form.Visible);
 
             var link = word.Run(() => doc.Hyperlinks.Cast<Word.Hyperlink>().Single());
@@ -104,45 +49,45 @@ namespace UseTerm.Tests
         [Fact]
         public void LastScopeAndFoundTermsAreKeptUntilReload()
         {
-            var glossary = Glossary("cached", "glossary.doc", "Alpha is the first letter.\nBeta is the second letter.\n", "Alpha");
-            var doc = Glossary("cached", "text.doc", "We use B\n");
-            var form = OpenSelection(doc, "B");
-            ChooseScope(form, "Current folder");
-            word.WaitFor(() => Listed(form).Length == 1);
-            Type(form, "Escape");
+            var glossary = word.Glossary("cached", "glossary.doc", "Alpha is the first letter.\nBeta is the second letter.\n", "Alpha");
+            var doc = word.Glossary("cached", "text.doc", "We use B\n");
+            var form = word.OpenSelection(doc, "B");
+            word.ChooseScope(form, "Current folder");
+            word.WaitFor(() => word.Listed(form).Length == 1);
+            word.Type(form, "Escape");
             word.WaitFor(() => !form.Visible);
 
             word.Select(glossary, "Beta");
             word.Keys("ctrl+d");
             word.WaitFor(() => glossary.Bookmarks.Count == 2);
             word.Run(() => glossary.Save());
-            form = OpenSelection(doc, "B");
-            Assert.Equal("Current folder", word.Run(() => Find<ComboBox>(form, "comboBox1").Text));
-            Assert.Equal(new[] { "Alpha" }, Listed(form));
+            form = word.OpenSelection(doc, "B");
+            Assert.Equal("Current folder", word.Run(() => word.Find<ComboBox>(form, "comboBox1").Text));
+            Assert.Equal(new[] { "Alpha" }, word.Listed(form));
             Assert.Contains(doc.FullName + ":LastSoughtScopeKey\" value=\"CurrentFolder\"",
                 File.ReadAllText(Path.Combine(word.Folder, "config", "Rallavik Terminauthor", "settings.config")));
 
-            Type(form, "F5");
-            word.WaitFor(() => Listed(form).Length == 2);
+            word.Type(form, "F5");
+            word.WaitFor(() => word.Listed(form).Length == 2);
             word.Run(() => form.Close());
-            var rebuilt = OpenSelection(doc, "B");
+            var rebuilt = word.OpenSelection(doc, "B");
             Assert.NotSame(form, rebuilt);
-            Type(rebuilt, "Escape");
+            word.Type(rebuilt, "Escape");
         }
 
         [Fact]
         public void DuplicateAndUnreadableDocumentsAreReportedWithLinks()
         {
-            var glossary = Glossary("copies", "glossary.doc", "Alpha is the first letter.\n", "Alpha");
+            var glossary = word.Glossary("copies", "glossary.doc", "Alpha is the first letter.\n", "Alpha");
             File.Copy(glossary.FullName, Path.Combine(word.Folder, "copies", "copy.doc"));
             word.File(Path.Combine("copies", "broken.doc"), "<document><text>x</text><bookmark name='t_1'/></document>");
-            var doc = Glossary("copies", "text.doc", "We use A\n");
-            var form = OpenSelection(doc, "A");
-            ChooseScope(form, "Current folder");
+            var doc = word.Glossary("copies", "text.doc", "We use A\n");
+            var form = word.OpenSelection(doc, "A");
+            word.ChooseScope(form, "Current folder");
 
             var dialog = (ErrorDialog)word.OpenForm(f => f is ErrorDialog);
             var messages = word.Run(() => dialog.logPane1.Messages.ToArray());
-            Assert.Equal(new[] { "Alpha" }, Listed(form));
+            Assert.Equal(new[] { "Alpha" }, word.Listed(form));
             var error = messages.Single(m => m.Severity == LogPaneMessageSeverities.Error);
             Assert.EndsWith("broken.doc</a>' can't be read.", error.Text);
             var warning = messages.Single(m => m.Severity == LogPaneMessageSeverities.Warning);
@@ -159,12 +104,12 @@ namespace UseTerm.Tests
         [Fact]
         public void ReferenceTakesTheTermsNewDescription()
         {
-            var glossary = Glossary("updates", "glossary.doc", "Alpha is the first letter.\n", "Alpha");
-            var doc = Glossary("updates", "text.doc", "We use Alpha\n");
-            var form = OpenSelection(doc, "Alpha");
-            ChooseScope(form, "Current folder");
-            word.WaitFor(() => Listed(form).Length == 1);
-            Type(form, "Down Return");
+            var glossary = word.Glossary("updates", "glossary.doc", "Alpha is the first letter.\n", "Alpha");
+            var doc = word.Glossary("updates", "text.doc", "We use Alpha\n");
+            var form = word.OpenSelection(doc, "Alpha");
+            word.ChooseScope(form, "Current folder");
+            word.WaitFor(() => word.Listed(form).Length == 1);
+            word.Type(form, "Down Return");
             word.WaitFor(() => doc.Hyperlinks.Count == 1);
 
             word.Select(glossary, "first");

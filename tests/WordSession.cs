@@ -3,8 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Rallavik.UseTerm.Abstract.UI;
 using Xunit;
 using Word = Microsoft.Office.Interop.Word;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace UseTerm.Tests
 {
@@ -33,7 +36,7 @@ namespace UseTerm.Tests
                 control.CreateControl();
                 application = WordHost.Program.Start(new string[0]);
                 ready.Set();
-                try { System.Windows.Forms.Application.Run(); } catch (Exception e) { System.IO.File.WriteAllText("/tmp/ui.log", e.ToString()); throw; }
+                System.Windows.Forms.Application.Run();
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
@@ -78,7 +81,7 @@ namespace UseTerm.Tests
         {
             return Run(() =>
             {
-                object fileName = path, visible = true, missing = Type.Missing;
+                object fileName = path, visible = true, missing = System.Type.Missing;
                 return Application.Documents.Open(ref fileName, ref missing, ref missing, ref missing, ref missing, ref missing,
                     ref missing, ref missing, ref missing, ref missing, ref missing, ref visible, ref missing, ref missing, ref missing, ref missing);
             });
@@ -145,11 +148,69 @@ namespace UseTerm.Tests
             return form;
         }
 
+        /// <summary>
+        /// A saved document in a folder of its own with the terms made from the phrases.
+        /// </summary>
+        public Word.Document Glossary(string folder, string name, string text, params string[] terms)
+        {
+            Directory.CreateDirectory(Path.Combine(Folder, folder));
+            var doc = Open(File(Path.Combine(folder, name), text));
+            foreach (var term in terms)
+            {
+                int count = Run(() => doc.Bookmarks.Count);
+                Select(doc, term);
+                Keys("ctrl+d");
+                WaitFor(() => doc.Bookmarks.Count == count + 1);
+            }
+            Run(() => doc.Save());
+            return doc;
+        }
+
+        public SelectTermForm OpenSelection(Word.Document doc, string caretAfter)
+        {
+            Select(doc, caretAfter);
+            int end = Run(() => Application.Selection.End);
+            Run(() => doc.Range(end, end).Select());
+            WaitFor(() => Application.Selection.Start == end);
+            Keys("ctrl+space");
+            return (SelectTermForm)OpenForm(f => f is SelectTermForm);
+        }
+
+        public T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)Run(() => form.Controls.Find(name, true)[0]);
+        }
+
+        /// <summary>
+        /// Types into the term box of the window.
+        /// </summary>
+        public void Type(SelectTermForm form, string keys)
+        {
+            var text = Find<TextBox>(form, "termTextBox");
+            Run(() => { form.Activate(); text.Focus(); });
+            Keys(keys);
+        }
+
+        public void ChooseScope(SelectTermForm form, string title)
+        {
+            var combo = Find<ComboBox>(form, "comboBox1");
+            Run(() => combo.SelectedItem = combo.Items.Cast<object>().First(i => i.ToString() == title));
+        }
+
+        public string[] Listed(SelectTermForm form)
+        {
+            var list = Find<ListView>(form, "terms");
+            return Run(() => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray());
+        }
+
         public void Dispose()
         {
         }
     }
 
+    /// <summary>
+    /// The add-in and some tests set the process-wide service locator, so tests run one at a time.
+    /// </summary>
     [CollectionDefinition("Word")]
     public class WordCollection : ICollectionFixture<WordSession>
     {
