@@ -116,6 +116,7 @@ namespace UseTerm.Tests
             AddFolder(editor, Path.Combine(word.Folder, "parts"));
             Add(List(editor), "Everything", AggregatedScope.ScopeType);
             var children = List(word.Run(() => editor.Controls.Find("splitContainer1", true).Cast<SplitContainer>().Last(c => c.Visible && c.Panel2.Controls.Count > 0).Panel2));
+            Assert.DoesNotContain(AggregatedScope.ScopeType, word.Run(() => ((ComboBox)children.Controls.Find("typeComboBox", true)[0]).Items.Cast<ScopeType>().ToArray()));
             Add(children, "", CurrentFolderScope.ScopeType);
             Add(children, "Parts again");
             AddFolder(editor, Path.Combine(word.Folder, "parts"));
@@ -143,6 +144,8 @@ namespace UseTerm.Tests
             Ok(editor);
             Assert.Equal("Search scope name 'Twice' must be unique.", word.Run(() => dialog.logPane1.Messages.Last().Text));
             Assert.True(word.Run(() => editor.Visible));
+            word.Run(() => ((Button)List(editor).Controls.Find("deleteButton", true)[0]).PerformClick());
+            Assert.Single(word.Run(() => List(editor).ScopeViewItems.Where(i => i.Name == "Twice").ToArray()));
 
             word.Run(() => word.Find<Button>(editor, "cancelButton").PerformClick());
             word.WaitFor(() => !editor.Visible);

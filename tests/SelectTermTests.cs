@@ -119,5 +119,32 @@ namespace UseTerm.Tests
             word.Click(doc, "Обновление термина из файла");
             Assert.Equal("is the second letter", word.Run(() => doc.Hyperlinks.Cast<Word.Hyperlink>().Single().ScreenTip));
         }
+    
+        [Fact]
+        public void DetailsShowDescriptionsAndSubTermsUnderTheirParents()
+        {
+            var doc = word.Glossary("details", "glossary.doc", "Alpha is the first letter. It has a long history.\nBeta\nGamma\tthe third letter\tused in physics\n", "Alpha", "Beta", "Gamma");
+            word.Select(doc, "long history");
+            word.Keys("ctrl+shift+d");
+            word.WaitFor(() => doc.Bookmarks.Count == 4);
+            var other = word.Glossary("elsewhere", "other.doc", "Delta is the fourth letter.\n", "Delta");
+            var form = word.OpenSelection(doc, "Beta");
+            word.ChooseScope(form, "Открытые документы");
+            word.WaitFor(() => word.Listed(form).Contains("Delta"));
+            var list = word.Find<ListView>(form, "terms");
+            var rows = word.Run(() => list.Items.Cast<ListViewItem>().Where(i => i.SubItems[3].Text == "glossary.doc" && i.SubItems[4].Text.Contains("/details/") || i.SubItems[3].Text == "other.doc").ToDictionary(i => i.SubItems[1].Text + "|" + i.SubItems[2].Text, i => i));
+            Assert.True(word.Run(() => word.Find<Control>(form, "subTermContainer").Visible));
+
+            string Details(string key) => word.Run(() =>
+            {
+                rows[key].Selected = true;
+                return word.Find<TextBox>(form, "descriptionTextBox").Text + " / " + word.Find<TextBox>(form, "documentTextbox").Text + " / " + word.Find<TextBox>(form, "locationTextbox").Text;
+            });
+            Assert.Equal("is the first letter. Beta / glossary.doc / " + Path.Combine(word.Folder, "details") + "/", Details("Alpha|"));
+            Assert.Equal("the third letter. used in physics / glossary.doc / " + Path.Combine(word.Folder, "details") + "/", Details("Gamma|"));
+            Assert.Equal("is the first letter. Beta / glossary.doc / " + Path.Combine(word.Folder, "details") + "/", Details("Alpha|long history"));
+            Assert.Equal("is the fourth letter / other.doc / " + Path.Combine(word.Folder, "elsewhere") + "/", Details("Delta|"));
+            word.Run(() => form.Hide());
+        }
     }
 }

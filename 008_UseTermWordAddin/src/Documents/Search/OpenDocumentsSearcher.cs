@@ -33,6 +33,8 @@ namespace UseTermWordAddin.Documents.Search
             for (int i = docs.Count; i >= 1; --i)
             {
                 var doc = docs[i];
+                if (string.IsNullOrEmpty(doc.Path))
+                    continue;
                 var uri = new System.Uri(doc.FullName);
                 Location loc;
                 if (uri.TryCastToLocation(out loc))
