@@ -61,9 +61,8 @@ namespace UseTerm.Tests
         [Fact]
         public void SettingsAreKeptPerUsageContext()
         {
-            var folder = new Configuration_SettingsFilesFolder { Get = NewFolder };
-            string dir = folder.Get();
-            folder.Get = () => dir;
+            string dir = NewFolder();
+            var folder = new Configuration_SettingsFilesFolder { Get = () => dir };
             var context = new FixedContext();
             var settings = new CurrentUsageContextSettingsImpl(context, new ConfigurationHelper(folder));
             settings.SetLastSoughtScopeKey("CurrentFolder");
@@ -86,29 +85,29 @@ namespace UseTerm.Tests
             ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
             try
             {
-            container.RegisterSingleton<CurrentFolderScope>();
-            container.RegisterInstance(new SearcherManager
-            {
-                Searchers = new Searcher[] { new AggregatedScopeSearcher(), new SearcherInLocations(new StorageManager(new Storage[0]), new Rallavik.UseTerm.Abstract.Documents.OpenerManager(new Rallavik.UseTerm.Abstract.Documents.Opener[0]),
-                    new LocationProviderManager(new LocationProvider[] { new CurrentFolderLocationProvider(null), new ScopeWithLocations.LocationProvider() })) }
-            });
-            string dir = NewFolder();
-            var folder = new Configuration_SettingsFilesFolder { Get = () => dir };
-            var folders = new ScopeWithLocations { Name = "Specs", Paths = new[] { "/specs", "/drafts" } };
-            var manager = new ScopeManager(new ConfigurationHelper(folder));
-            manager.RegisterPredefinedScopes(container.Resolve<CurrentFolderScope>());
-            manager.Scopes = new Scope[] { container.Resolve<CurrentFolderScope>(), folders,
-                new AggregatedScope { Name = "All", Scopes = new Scope[] { container.Resolve<CurrentFolderScope>(), folders } } };
+                container.RegisterSingleton<CurrentFolderScope>();
+                container.RegisterInstance(new SearcherManager
+                {
+                    Searchers = new Searcher[] { new AggregatedScopeSearcher(), new SearcherInLocations(new StorageManager(new Storage[0]), new Rallavik.UseTerm.Abstract.Documents.OpenerManager(new Rallavik.UseTerm.Abstract.Documents.Opener[0]),
+                        new LocationProviderManager(new LocationProvider[] { new CurrentFolderLocationProvider(null), new ScopeWithLocations.LocationProvider() })) }
+                });
+                string dir = NewFolder();
+                var folder = new Configuration_SettingsFilesFolder { Get = () => dir };
+                var folders = new ScopeWithLocations { Name = "Specs", Paths = new[] { "/specs", "/drafts" } };
+                var manager = new ScopeManager(new ConfigurationHelper(folder));
+                manager.RegisterPredefinedScopes(container.Resolve<CurrentFolderScope>());
+                manager.Scopes = new Scope[] { container.Resolve<CurrentFolderScope>(), folders,
+                    new AggregatedScope { Name = "All", Scopes = new Scope[] { container.Resolve<CurrentFolderScope>(), folders } } };
 
-            var reread = new ScopeManager(new ConfigurationHelper(folder));
-            reread.RegisterPredefinedScopes(container.Resolve<CurrentFolderScope>());
-            var scopes = reread.Scopes.ToArray();
-            Assert.Equal(new[] { "CurrentFolder", "Specs", "All" }, scopes.Select(s => s.Key));
-            Assert.Equal(new[] { "/specs", "/drafts" }, ((ScopeWithLocations)scopes[1]).Paths);
-            var children = ((AggregatedScope)scopes[2]).Scopes;
-            Assert.Same(container.Resolve<CurrentFolderScope>(), children[0]);
-            Assert.Equal("Specs", children[1].Key);
-            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(Path.Combine(dir, "settings.config")), "<Scopes>").Count);
+                var reread = new ScopeManager(new ConfigurationHelper(folder));
+                reread.RegisterPredefinedScopes(container.Resolve<CurrentFolderScope>());
+                var scopes = reread.Scopes.ToArray();
+                Assert.Equal(new[] { "CurrentFolder", "Specs", "All" }, scopes.Select(s => s.Key));
+                Assert.Equal(new[] { "/specs", "/drafts" }, ((ScopeWithLocations)scopes[1]).Paths);
+                var children = ((AggregatedScope)scopes[2]).Scopes;
+                Assert.Same(container.Resolve<CurrentFolderScope>(), children[0]);
+                Assert.Equal("Specs", children[1].Key);
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(Path.Combine(dir, "settings.config")), "<Scopes>").Count);
             }
             finally
             {
