@@ -8,7 +8,6 @@ namespace Rallavik.UseTerm.Abstract.Utils {
   /// Stores one XML-serialized instance of T as the body of a configuration section.
   /// </summary>
   public class XmlSection<T> : ConfigurationSection where T: class {
-    private XmlSerializer serializer;
     public T ConfigurationItem;
     
     public static T GetSection(string sectionName) {
@@ -23,15 +22,6 @@ namespace Rallavik.UseTerm.Abstract.Utils {
       return (null == section) ? null : section.ConfigurationItem;
     }
     
-    protected override void Init() {
-      base.Init();
-
-      // Creates an XmlSerializer to serialize/deserialize the instance of T stored in
-      // this configuration section.
-      XmlRootAttribute attribute = new XmlRootAttribute(SectionInformation.Name);
-      serializer = new XmlSerializer(typeof(T), attribute);
-    }
-
     /// <summary>
     /// The root element takes the section's name from the element read or the name given, since
     /// Mono's configuration sets SectionInformation.Name only after it has read or written the
