@@ -112,6 +112,38 @@ namespace UseTerm.Tests
         }
 
         [Fact]
+        public void NestedDictionaryStackMergesLevels()
+        {
+            var parent = new DictionaryStack<string, int>();
+            parent["a"] = 1;
+            parent["b"] = 2;
+            var child = parent.Nest();
+            child["a"] = 10;
+            child.Remove("a");
+            Assert.Equal(new[] { "b=2" }, child.Select(p => p.Key + "=" + p.Value));
+            Assert.Single(child);
+
+            var values = new ParameterValues { ["Color"] = "red", ["Size"] = 5 };
+            var nested = values.Nest();
+            nested["size"] = 7;
+            nested["Extra"] = true;
+            Assert.Equal(3, nested.Count);
+            Assert.Equal(new object[] { "red", true, 7 }, nested.ToArray().OrderBy(p => p.Key, StringComparer.OrdinalIgnoreCase).Select(p => p.Value));
+        }
+
+        [Fact]
+        public void ClonedHierarchyKeepsParents()
+        {
+            var hierarchy = new LanguagePreferenceHierarchy("iv");
+            hierarchy.AddLanguage("en", "iv");
+            hierarchy.AddLanguage("en-AU", "en");
+
+            var clone = (LanguagePreferenceHierarchy)hierarchy.Clone();
+
+            Assert.Equal("en-AU,en,iv", clone.GetLanguageNode("en-AU").SequenceAsString());
+        }
+
+        [Fact]
         public void RussianIsTransliterated()
         {
             Assert.Equal("shshuka obekt", TransliterationFactory.GetTransliteration("ru-en").Transliterate("щука объект"));

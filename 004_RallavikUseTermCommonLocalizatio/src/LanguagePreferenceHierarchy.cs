@@ -162,7 +162,7 @@ namespace Rallavik.UseTerm.Common.Localization
       {
         if (!clone.HasLanguage(node.LanguageCode))
         {
-          clone.AddLanguage(node.LanguageCode, this.DefaultLanguageCode);
+          clone.AddLanguage(node.LanguageCode, node.ParentLanguage.LanguageCode);
         }
       }
 

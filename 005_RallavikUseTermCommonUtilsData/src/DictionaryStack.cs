@@ -5,7 +5,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 	/// A dictionary that falls back to its Parent on lookup; only its own entries can be changed,
 	/// and removals are recorded so enumeration and Count hide them.
 	/// </summary>
-	public class DictionaryStack<TKey, TValue> : DictionaryWrapper<TKey, TValue> {
+	public class DictionaryStack<TKey, TValue> : DictionaryWrapper<TKey, TValue>, ICollection<KeyValuePair<TKey, TValue>> {
 		DictionaryStack<TKey, TValue> parent;
 		List<TKey> removedKeys;
 		Dictionary<TKey, TValue> plainValues = null;
@@ -93,7 +93,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 		public override IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator() {
 			if (Parent == null)
 				return base.GetEnumerator();
-			else if (base.Count == 0 && removedKeys != null) {
+			else if (base.Count == 0 && removedKeys == null) {
 				return Parent.GetEnumerator();
 			} else {
 				if (plainValues == null)
@@ -105,7 +105,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 			get {
 				if (Parent == null)
 					return base.Count;
-				else if (base.Count == 0 && removedKeys != null) {
+				else if (base.Count == 0 && removedKeys == null) {
 					return Parent.Count;
 				} else {
 					if (plainValues == null)
@@ -115,8 +115,16 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 			}
 		}
 
+		/// <summary>
+		/// Copies the entries that enumeration gives, parents' included, as Count counts them.
+		/// </summary>
+		void ICollection<KeyValuePair<TKey, TValue>>.CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex) {
+			foreach (KeyValuePair<TKey, TValue> pair in this)
+				array[arrayIndex++] = pair;
+		}
+
 		protected Dictionary<TKey, TValue> CreatePlainValues() {
-			Dictionary<TKey, TValue> result = new Dictionary<TKey, TValue>();
+			Dictionary<TKey, TValue> result = new Dictionary<TKey, TValue>(((Dictionary<TKey, TValue>)inner).Comparer);
 			for (DictionaryStack<TKey, TValue> step = this; step != null; step = step.Parent) {
 				IEnumerator<KeyValuePair<TKey, TValue>> enumerator = step.GetMyEnumerator();
 				while (enumerator.MoveNext()) {
