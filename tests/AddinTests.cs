@@ -118,6 +118,8 @@ namespace UseTerm.Tests
             var term = Terms(doc).Single();
             Assert.Equal("Beta", word.Run(() => term.Range.Text));
             Assert.Equal("Term", StyleOf(term));
+            var editor = (RichTextBox)word.Window(doc).Controls.Find("editor", true)[0];
+            word.WaitFor(() => editor.Rtf.Contains(@"\b Beta"));
         }
 
         [Fact]

@@ -13,8 +13,27 @@ namespace WordHost
         {
             System.Windows.Forms.Application.EnableVisualStyles();
             var application = Start(args);
-            application.Quit += System.Windows.Forms.Application.ExitThread;
-            System.Windows.Forms.Application.Run();
+            bool quit = false;
+            application.Quit += () =>
+            {
+                quit = true;
+                System.Windows.Forms.Application.ExitThread();
+            };
+            // As in Word, an add-in's failure is reported and the program goes on: one in a
+            // window's handler through ThreadException, one in the add-in's key filter, which runs
+            // outside any window, by leaving Run.
+            System.Windows.Forms.Application.ThreadException += (sender, e) => Console.Error.WriteLine(e.Exception);
+            while (!quit)
+            {
+                try
+                {
+                    System.Windows.Forms.Application.Run();
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine(e);
+                }
+            }
         }
 
         /// <summary>

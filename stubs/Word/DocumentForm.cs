@@ -26,6 +26,8 @@ namespace Microsoft.Office.Interop.Word
             foreach (var tab in window.Document.Application.Ribbons.SelectMany(r => r.Tabs))
                 Controls.Add(RibbonRow(tab));
             Render();
+            // The box drops the formatting given before it is shown: it is drawn again then.
+            Shown += (sender, args) => Render();
             window.Document.Changed += () =>
             {
                 if (!editing)
@@ -38,6 +40,8 @@ namespace Microsoft.Office.Interop.Word
             selectionTimer.Tick += (sender, args) => SyncSelection();
             FormClosed += (sender, args) => selectionTimer.Dispose();
             Activated += (sender, args) => window.Document.Application.Activate(window.Document);
+            // A click gives the box the keyboard back, also after a window of the add-in closed.
+            editor.MouseDown += (sender, args) => editor.Focus();
             editor.Enter += (sender, args) => window.Document.Application.Activate(window.Document);
             FormClosed += (sender, args) =>
             {
