@@ -38,6 +38,14 @@ namespace UseTerm.Tests
             return word.Run(() => parent.Controls.Find("editableScopeList", true).Cast<EditableScopeList>().Last(l => l.Visible));
         }
 
+        /// <summary>
+        /// The scope list of the aggregated scope shown in the editor.
+        /// </summary>
+        private EditableScopeList Children(Form editor)
+        {
+            return List(word.Run(() => editor.Controls.Find("splitContainer1", true).Cast<SplitContainer>().Last(c => c.Visible && c.Panel2.Controls.Count > 0).Panel2));
+        }
+
         private void Add(EditableScopeList list, string name, ScopeType type = null)
         {
             word.Run(() =>
@@ -115,7 +123,7 @@ namespace UseTerm.Tests
             Add(List(editor), "Parts");
             AddFolder(editor, Path.Combine(word.Folder, "parts"));
             Add(List(editor), "Everything", AggregatedScope.ScopeType);
-            var children = List(word.Run(() => editor.Controls.Find("splitContainer1", true).Cast<SplitContainer>().Last(c => c.Visible && c.Panel2.Controls.Count > 0).Panel2));
+            var children = Children(editor);
             Assert.DoesNotContain(AggregatedScope.ScopeType, word.Run(() => ((ComboBox)children.Controls.Find("typeComboBox", true)[0]).Items.Cast<ScopeType>().ToArray()));
             Add(children, "", CurrentFolderScope.ScopeType);
             Add(children, "Parts again");
@@ -126,6 +134,58 @@ namespace UseTerm.Tests
             word.ChooseScope(form, "Everything");
             word.WaitFor(() => word.Listed(form).OrderBy(t => t).SequenceEqual(new[] { "Beta", "Gamma" }));
             word.Run(() => form.Hide());
+        }
+
+        [Fact]
+        public void MovingBetweenScopesOrRetypingAndBackChangesNone()
+        {
+            var doc = word.Glossary("moves", "text.doc", "We use A\n");
+            var form = word.OpenSelection(doc, "A");
+            var editor = OpenEditor(form);
+            Add(List(editor), "Letters");
+            AddFolder(editor, Path.Combine(word.Folder, "g1"));
+            AddFolder(editor, Path.Combine(word.Folder, "g2"));
+            Add(List(editor), "Combined", AggregatedScope.ScopeType);
+            var children = Children(editor);
+            Add(children, "Rocks");
+            AddFolder(editor, Path.Combine(word.Folder, "g3"));
+            Add(children, "", CurrentFolderScope.ScopeType);
+            Ok(editor);
+            word.WaitFor(() => !editor.Visible);
+            string config = Path.Combine(word.Folder, "config", "Rallavik Terminauthor", "settings.config");
+            string stored = File.ReadAllText(config);
+            Assert.Contains(Path.Combine(word.Folder, "g2"), stored);
+            Assert.Contains(Path.Combine(word.Folder, "g3"), stored);
+
+            editor = OpenEditor(form);
+            var list = (ListView)word.Run(() => List(editor).Controls.Find("scopesList", true)[0]);
+            var type = (ComboBox)word.Run(() => List(editor).Controls.Find("typeComboBox", true)[0]);
+            word.Run(() => list.Items.Cast<ListViewItem>().Single(i => i.Text == "Letters").Selected = true);
+            var folders = word.Run(() => type.SelectedItem);
+            word.Run(() => type.SelectedItem = AggregatedScope.ScopeType);
+            word.Run(() => type.SelectedItem = folders);
+            word.Run(() => list.Items.Cast<ListViewItem>().Single(i => i.Text == "Combined").Selected = true);
+            Ok(editor);
+            word.WaitFor(() => !editor.Visible);
+            Assert.Equal(stored, File.ReadAllText(config));
+            word.Run(() => form.Hide());
+        }
+
+        [Fact]
+        public void RemovedScopeLeavesTheDetails()
+        {
+            var doc = word.Glossary("removal", "text.doc", "We use A\n");
+            var form = word.OpenSelection(doc, "A");
+            var editor = OpenEditor(form);
+            var scopes = List(editor);
+            Add(scopes, "Gone");
+            word.Run(() => ((Button)scopes.Controls.Find("deleteButton", true)[0]).PerformClick());
+
+            var name = (TextBox)word.Run(() => scopes.Controls.Find("nameTextBox", true)[0]);
+            var type = (ComboBox)word.Run(() => scopes.Controls.Find("typeComboBox", true)[0]);
+            Assert.Equal(new object[] { "", false, null, false, false }, word.Run(() => new object[] { name.Text, name.Enabled, type.SelectedItem, type.Enabled,
+                editor.Controls.Find("dataGridView1", true).Any(g => g.Visible) }));
+            word.Run(() => { editor.Close(); form.Hide(); });
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace Rallavik.UseTerm.Abstract.UI
@@ -9,9 +10,14 @@ namespace Rallavik.UseTerm.Abstract.UI
 
 		public event EventHandler SelectedIndexChanged;
 
+		private static readonly ConditionalWeakTable<ListView, ListViewSelectionBehaviour> attached = new ConditionalWeakTable<ListView, ListViewSelectionBehaviour>();
+
+		/// <summary>
+		/// One behaviour a list, so that SelectedItemsClear reaches every listener of the list.
+		/// </summary>
 		public static ListViewSelectionBehaviour Attach(ListView listView)
 		{
-			return new ListViewSelectionBehaviour(listView);
+			return attached.GetValue(listView, list => new ListViewSelectionBehaviour(list));
 		}
 
 		private ActionScope clearing = new ActionScope();

@@ -46,8 +46,12 @@ namespace Rallavik.UseTerm.Abstract.UI.SearchScopesEditing
             Controls.Add(scopesList);
             Controls.Add(details);
 
-            SelectedScopeViewItemHV = scopesList.SelectedItemHV().Transform(item => item == null ? null : (ScopeViewItem)item.Tag);
-            SelectedScopeViewItem_TypeHV = SelectedScopeViewItemHV.MemberHV(item => item.Type, (item, type) => item.Type = type);
+            var selectedItemHV = scopesList.SelectedItemHV();
+            Func<ListViewItem, ScopeViewItem> scopeViewItem = item => item == null ? null : (ScopeViewItem)item.Tag;
+            SelectedScopeViewItemHV = selectedItemHV.Transform(scopeViewItem);
+            // The type follows the selection through a view of its own, made after the selection's
+            // view, so that a new selection reaches the selection's listeners before its type does.
+            SelectedScopeViewItem_TypeHV = selectedItemHV.Transform(scopeViewItem).MemberHV(item => item.Type, (item, type) => item.Type = type);
             SelectedScopeViewItem_TypeHV.BindTo(typeComboBox.SelectedItemAsHV<ScopeType>());
             SelectedScopeViewItemHV.Changed += ShowSelectedItem;
             SelectedScopeViewItem_TypeHV.Changed += ShowSelectedItem;
@@ -57,7 +61,11 @@ namespace Rallavik.UseTerm.Abstract.UI.SearchScopesEditing
                     item.Name = nameTextBox.Text;
             });
             addButton.Click += (sender, args) => AddScopeViewItem();
-            deleteButton.Click += (sender, args) => SelectedItem().MaySet(item => scopesList.Items.Remove(item));
+            deleteButton.Click += (sender, args) => SelectedItem().MaySet(item =>
+            {
+                ListViewSelectionBehaviour.Attach(scopesList).SelectedItemsClear();
+                scopesList.Items.Remove(item);
+            });
             ShowSelectedItem();
         }
 

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Rallavik.UseTerm.Abstract.Documents.Search;
 using Rallavik.UseTerm.Abstract.UI.ValueBindings;
 
@@ -10,7 +12,7 @@ namespace Rallavik.UseTerm.Abstract.UI.SearchScopesEditing
     public class ScopeViewItem
     {
         private readonly EditedOrPredefinedName name;
-        private object settings;
+        private readonly Dictionary<Type, object> settings = new Dictionary<Type, object>();
 
         public ScopeViewItem()
         {
@@ -48,16 +50,18 @@ namespace Rallavik.UseTerm.Abstract.UI.SearchScopesEditing
         }
 
         /// <summary>
-        /// The stored settings, or default(T) when there are none or they are of another type.
+        /// The stored settings of this kind, or default(T) when there are none. Each kind is kept
+        /// apart, so a scope retyped and back has the settings of its first type again.
         /// </summary>
         public T GetSettings<T>()
         {
-            return settings is T ? (T)settings : default(T);
+            object value;
+            return settings.TryGetValue(typeof(T), out value) ? (T)value : default(T);
         }
 
         public void SetSettings<T>(T value)
         {
-            settings = value;
+            settings[typeof(T)] = value;
         }
 
         public override string ToString()
