@@ -140,6 +140,7 @@ namespace UseTerm.Tests
             Assert.Equal("/docs/my specs.doc", location.ToString());
             Assert.Equal(term.Id, id);
             Assert.False(new Uri("http://host/page").TryParseUriToTerm(out location, out id));
+            Assert.Equal("/docs/", PathRoutines.GetParentFolderPath(new Uri("file:///docs/specs/")));
         }
 
         [Fact]
@@ -172,6 +173,8 @@ namespace UseTerm.Tests
             Assert.Same(items[1], scenario.SelectedTermItem);
             scenario.SetTextPrefixInitially("x");
             Assert.Null(scenario.SelectedTermItem);
+            Assert.True(UIRoutines.IsKeyForLeftOrRight(Keys.Left));
+            Assert.False(UIRoutines.IsKeyForLeftOrRight(Keys.Down));
         }
     }
 }

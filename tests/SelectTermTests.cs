@@ -134,6 +134,8 @@ namespace UseTerm.Tests
             var list = word.Find<ListView>(form, "terms");
             var rows = word.Run(() => list.Items.Cast<ListViewItem>().Where(i => i.SubItems[3].Text == "glossary.doc" && i.SubItems[4].Text.Contains("/details/") || i.SubItems[3].Text == "other.doc").ToDictionary(i => i.SubItems[1].Text + "|" + i.SubItems[2].Text, i => i));
             Assert.True(word.Run(() => word.Find<Control>(form, "subTermContainer").Visible));
+            Assert.True(word.Run(() => word.Find<Control>(form, "subTermLabel").Right <= word.Find<Control>(form, "subtermTextBox").Left
+                && word.Find<Control>(form, "subtermTextBox").Right <= word.Find<Control>(form, "insertSubTerm").Left));
 
             string Details(string key) => word.Run(() =>
             {

@@ -219,8 +219,8 @@ namespace Rallavik.UseTerm.Abstract.UI
             this.subTermContainer.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.subTermContainer.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.subTermContainer.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-            this.subTermContainer.Controls.Add(this.insertSubTerm, 0, 0);
-            this.subTermContainer.Controls.Add(this.subtermTextBox, 0, 0);
+            this.subTermContainer.Controls.Add(this.insertSubTerm, 2, 0);
+            this.subTermContainer.Controls.Add(this.subtermTextBox, 1, 0);
             this.subTermContainer.Controls.Add(this.subTermLabel, 0, 0);
             this.subTermContainer.Location = new System.Drawing.Point(2, 35);
             this.subTermContainer.Margin = new System.Windows.Forms.Padding(0);
@@ -278,7 +278,7 @@ namespace Rallavik.UseTerm.Abstract.UI
             this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel2.Controls.Add(this.label2, 0, 0);
             this.tableLayoutPanel2.Controls.Add(this.searchScopeSelector1, 1, 0);
-            this.tableLayoutPanel2.Controls.Add(this.reloadButton, 3, 0);
+            this.tableLayoutPanel2.Controls.Add(this.reloadButton, 2, 0);
             this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableLayoutPanel2.Location = new System.Drawing.Point(0, 0);
             this.tableLayoutPanel2.Margin = new System.Windows.Forms.Padding(0, 6, 3, 6);

@@ -107,17 +107,15 @@ namespace Rallavik.UseTerm.Abstract.UI
       }
 
       /// <summary>
-      /// Is key for up or down
+      /// Is key for left or right
       /// </summary>
       /// <param name="key"></param>
       public static bool IsKeyForLeftOrRight(Keys key)
       {
          switch (key)
          {
-            case Keys.Prior:
-            case Keys.Next:
-            case Keys.Up:
-            case Keys.Down:
+            case Keys.Left:
+            case Keys.Right:
                return true;
             default:
                return false;

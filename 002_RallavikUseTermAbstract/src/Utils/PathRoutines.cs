@@ -17,7 +17,7 @@ namespace Rallavik.UseTerm.Abstract.Utils {
       if (fileOrFolderUri.Segments.Length == 1)
         return "";
       var s = fileOrFolderUri.ToString();
-      var k = s.LastIndexOf("/");
+      var k = s.TrimEnd('/').LastIndexOf("/");
       return k <= 0
         ? ""
         : GetFilePath(new Uri(s.Substring(0, k + 1)));
