@@ -53,9 +53,13 @@ namespace UseTerm.Tests
             Assert.Equal(7, buttons.Count);
             Assert.Equal("Создадим новый термин?", buttons["Создать термин"]);
             Assert.Equal("Выберите термин для установки в предыдущую/текущую фразу?", buttons["Выбрать термин для фразы"]);
+            word.Run(() => { object alpha = doc.Range(0, 5); doc.Bookmarks.Add("intro", ref alpha); });
             word.Select(doc, "first letter");
             word.WaitFor(() => word.Button(doc, "Создать термин").Enabled);
             Assert.False(word.Run(() => word.Button(doc, "Создать подтермин").Enabled));
+            word.Run(() => { object beta = doc.Range(50, 54); doc.Bookmarks.Add("t_old_notes", ref beta); });
+            word.Select(doc, "Gamma");
+            word.WaitFor(() => word.Button(doc, "Создать подтермин").Enabled);
             word.Select(doc, "history.\nBeta");
             word.WaitFor(() => !word.Button(doc, "Создать термин").Enabled);
         }

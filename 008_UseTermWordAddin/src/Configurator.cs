@@ -108,11 +108,14 @@ namespace UseTermWordAddin
 						// opened as a plain address when no location is parsed.
 						userInformer.ActiveTextClicked += (args) =>
 						{
-							string textToFind;
-							Location location;
+							string textToFind = null;
+							Location location = null;
+							Uri href;
 							// The parse result is ignored; only whether location came back
-							// non-null decides which target is opened.
-							new Uri(args.ElementHref).TryParseUriToTerm(out location, out textToFind);
+							// non-null decides which target is opened. An address that is not
+							// absolute is opened as it is.
+							if (Uri.TryCreate(args.ElementHref, UriKind.Absolute, out href))
+								href.TryParseUriToTerm(out location, out textToFind);
 							object activeTextClickedOpenTarget = null;
 							if (location != null)
 								activeTextClickedOpenTarget = location.ToString();

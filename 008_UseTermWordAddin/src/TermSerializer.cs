@@ -12,7 +12,7 @@ using UseTermWordAddin.Utils;
 
 namespace UseTermWordAddin {
 	public class TermSerializer {
-		private static readonly Regex termLevelRegex = new Regex(@"^(t_\w+)(_(?<level>\w+))", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+		private static readonly Regex termLevelRegex = new Regex(@"^(t_\w+)(_(?<level>\d+))", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
 		/// <summary>
 		/// Requires a line of at least two characters containing no paragraph, line or cell-end
@@ -33,7 +33,7 @@ namespace UseTermWordAddin {
 			bookmark.Name.StartsWith(TermIdPrefix) && !string.IsNullOrWhiteSpace(bookmark.Range.Text);
 
 		public bool IsParentTerm(Bookmark bookmark) =>
-			GetLevel(bookmark.Name) == 0 && !string.IsNullOrWhiteSpace(bookmark.Range.Text);
+			IsTerm(bookmark) && GetLevel(bookmark.Name) == 0;
 
 		public Rallavik.UseTerm.Abstract.Term ParseTerm(Location location, Bookmark bookmark, Rallavik.UseTerm.Abstract.Term lastParentTermAbove) {
 			int level = GetLevel(bookmark.Name);
@@ -93,8 +93,8 @@ namespace UseTermWordAddin {
 
 		int GetLevel(string bookmarkName) {
 			var match = termLevelRegex.Match(bookmarkName);
-			// A name without a level suffix matches nothing, so it counts as level 0, which is a
-			// parent term.
+			// A name without a numeric level suffix matches nothing, so it counts as level 0, which
+			// is a parent term.
 			return match.Success ? int.Parse(match.Groups["level"].Value) : 0;
 		}
 

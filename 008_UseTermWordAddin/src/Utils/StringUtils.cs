@@ -31,10 +31,14 @@ namespace UseTermWordAddin.Utils
             if (sb.Length + s.Length > limitLengthTo)
             {
                 // Cuts s so that the text plus "..." ends at the limit. Example: sb 500, s 20,
-                // limit 512 keeps 20-(500+20-512+3)=9 characters, giving 500+9+3=512.
-                s = s.Substring(0, Math.Max(0, s.Length - Math.Max(0, sb.Length + s.Length - limitLengthTo + 3)));
-                sb.Append(s);
-                sb.Append("...");
+                // limit 512 keeps 20-(500+20-512+3)=9 characters, giving 500+9+3=512. With no
+                // room left for "...", nothing is added.
+                if (sb.Length + 3 <= limitLengthTo)
+                {
+                    s = s.Substring(0, Math.Max(0, s.Length - Math.Max(0, sb.Length + s.Length - limitLengthTo + 3)));
+                    sb.Append(s);
+                    sb.Append("...");
+                }
 
                 limitReached = true;
                 return;

@@ -44,9 +44,10 @@ namespace UseTermWordAddin.Documents.Storages
             {
                 path = application.ActiveDocument.Path;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw new InvalidOperationException("Current folder cannot be identified because active document cannot be retrieved from MS Word Application", ex);
+                // No active document: no current folder.
+                return false;
             }
             if (!string.IsNullOrEmpty(path))
             {
