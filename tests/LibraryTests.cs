@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using Rallavik.UseTerm.Common.Controls.HtmlLogPane;
 using Rallavik.UseTerm.Common.Localization;
 using Rallavik.UseTerm.Common.Utils.Data;
@@ -31,6 +34,9 @@ namespace UseTerm.Tests
             Assert.Equal("Term t1 is found in a.doc", text.TextInDefaultLanguage);
             Assert.Null(MultilingualStringResourced.GetStringResource(rm, "Missing"));
             Assert.ThrowsAny<Exception>(() => new MultilingualStringResourced(rm, "Missing"));
+
+            var concatenated = new MultilingualConcatenatedString("Found: ", null, new ArrayList { text, "." });
+            Assert.Equal("Found: Term t1 is found in a.doc.", concatenated["en"]);
         }
 
         [Fact]
@@ -62,6 +68,15 @@ namespace UseTerm.Tests
 
             Assert.Equal("user opened a.doc", StringTemplateEvaluator.Evaluate("$who opened $(doc:name)", registry));
             Assert.Throws<InvalidOperationException>(() => StringTemplateEvaluator.Evaluate("$(other:name)", registry));
+
+            Type type;
+            var unset = new DictionaryParameterValueProvider("who", null);
+            Assert.False(unset.TryGetParameterType("who", out type));
+            registry.Providers = new IParameterValueProvider[] { unset, new Named("doc", "name", null) };
+            Assert.True(registry.TryGetParameterType("who", out type));
+            Assert.Equal(typeof(object), type);
+            Assert.True(registry.TryGetParameterType("doc:name", out type));
+            Assert.Equal(typeof(object), type);
         }
 
         [Fact]
@@ -69,6 +84,9 @@ namespace UseTerm.Tests
         {
             var ex = Assert.Throws<PreconditionViolatedException>(() => Preconditions.NotEmpty("", "name"));
             Assert.Contains("name", ex.Message);
+            Assert.Throws<PreconditionViolatedException>(() => Preconditions.NotEmpty(new HashSet<string>(), "names"));
+            Assert.Throws<PostconditionViolatedException>(() => Postconditions.NotEmpty(new HashSet<string>(), "names"));
+            Postconditions.NotEmpty(new HashSet<string> { "a" }, "names");
         }
 
         [Fact]
@@ -93,6 +111,30 @@ namespace UseTerm.Tests
             var copy = (SetTraceable<string>)set.Exclude("banana");
             Assert.Empty(copy);
             Assert.Single(set);
+            Assert.Equal(new[] { "apple" }, copy.GetRemovedItems());
+
+            using (set.NewInitializationScope())
+            {
+                set.Load("date");
+                set.Add("elder");
+            }
+            Assert.Equal(new[] { "banana" }, set.GetAddedItems());
+
+            var plain = new Set<string>();
+            plain.Fill(new[] { "a", "b", "c", "d", "e" });
+            plain[0] = "z";
+            Assert.False(plain.Contains("a"));
+            Assert.Throws<ArgumentException>(() => plain[1] = "e");
+
+            var sorted = new InMemoryBisectionIndex<int, Tuple<int>>(t => t.Item1);
+            foreach (int key in new[] { 0, -2, 3, -1 })
+                sorted.Add(Tuple.Create(key));
+            Assert.Equal(new[] { -2, -1, 0, 3 }, sorted.Select(t => t.Item1));
+            Assert.Equal(-2, sorted[-2].Item1);
+
+            ObsoleteAttribute attribute;
+            Type declaring;
+            Assert.False(typeof(IDisposable).TryFindAttributeThroughInheritancehierarchy(out attribute, out declaring));
         }
 
         [Fact]
@@ -122,6 +164,11 @@ namespace UseTerm.Tests
             child.Remove("a");
             Assert.Equal(new[] { "b=2" }, child.Select(p => p.Key + "=" + p.Value));
             Assert.Single(child);
+            child.Add("b", 20);
+            child["a"] = 11;
+            Assert.Equal(new[] { "a=11", "b=20" }, child.Select(p => p.Key + "=" + p.Value).OrderBy(s => s));
+            child.Remove("b");
+            Assert.Equal(new[] { "a=11" }, child.Select(p => p.Key + "=" + p.Value));
 
             var values = new ParameterValues { ["Color"] = "red", ["Size"] = 5 };
             var nested = values.Nest();
@@ -129,6 +176,24 @@ namespace UseTerm.Tests
             nested["Extra"] = true;
             Assert.Equal(3, nested.Count);
             Assert.Equal(new object[] { "red", true, 7 }, nested.ToArray().OrderBy(p => p.Key, StringComparer.OrdinalIgnoreCase).Select(p => p.Value));
+        }
+
+        [Fact]
+        public void DictionaryTellsSubscribersOfEveryChange()
+        {
+            var dictionary = new DictionaryWrapper<string, int>();
+            var changes = new List<string>();
+            ((ISynchronizableObject)dictionary).SynchronizeChange += (sender, e) => changes.Add(e.Change.Kind + " " + e.Change.ValueOrItem);
+
+            ((IDictionary)dictionary).Add("a", 1);
+            ((IDictionary)dictionary).Remove("a");
+            dictionary.Add("b", 2);
+            Assert.False(((ICollection<KeyValuePair<string, int>>)dictionary).Remove(new KeyValuePair<string, int>("b", 3)));
+            Assert.True(((ICollection<KeyValuePair<string, int>>)dictionary).Remove(new KeyValuePair<string, int>("b", 2)));
+
+            Assert.Equal(new[] { "ItemAdded 1", "ItemRemoved 1", "ItemAdded 2", "ItemRemoved 2" }, changes);
+            Assert.Empty(dictionary);
+            new BinaryFormatter().Serialize(new MemoryStream(), dictionary);
         }
 
         [Fact]

@@ -64,7 +64,11 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
                                 Assembly.GetExecutingAssembly().GetManifestResourceStream(
                                     typeof(ErrorDetailsForm).Namespace + ".Design.HTMLErrorDetailsPage.htm");
 
-                            string lHtml = new StreamReader(strm).ReadToEnd();
+                            string lHtml;
+                            using (var reader = new StreamReader(strm))
+                            {
+                                lHtml = reader.ReadToEnd();
+                            }
                             Utils.ProcessInstructions(ref lHtml);
                             html = lHtml;
                         }

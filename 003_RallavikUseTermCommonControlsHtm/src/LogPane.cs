@@ -117,7 +117,11 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
                             Stream strm =
                                 Assembly.GetExecutingAssembly().GetManifestResourceStream(
                                     "Rallavik.UseTerm.Common.Controls.HtmlLogPane.Design.HTMLPage.htm");
-                            string lHtml = new StreamReader(strm).ReadToEnd();
+                            string lHtml;
+                            using (var reader = new StreamReader(strm))
+                            {
+                                lHtml = reader.ReadToEnd();
+                            }
 
                             Utils.ProcessInstructions(ref lHtml);
                             html = lHtml;
@@ -249,23 +253,30 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
             // details are present, an empty line and the details indented six spaces; then an
             // empty line. One more empty line ends the file.
             var wr = new StreamWriter(fileName);
-            foreach (LogPaneMessage msg in this.logItems)
+            try
             {
-                string lMsg = string.Format("{0} {1}", 
-                                            msg.Timestamp.ToString("yyyy-MM-dd HH:mm:ss.fff"), 
-                                            this.ProcessATags(msg.Text));
-                wr.WriteLine(lMsg);
-                if (!string.IsNullOrEmpty(msg.TechnicalDetails))
+                foreach (LogPaneMessage msg in this.logItems)
                 {
+                    string lMsg = string.Format("{0} {1}", 
+                                                msg.Timestamp.ToString("yyyy-MM-dd HH:mm:ss.fff"), 
+                                                this.ProcessATags(msg.Text));
+                    wr.WriteLine(lMsg);
+                    if (!string.IsNullOrEmpty(msg.TechnicalDetails))
+                    {
+                        wr.WriteLine();
+                        wr.WriteLine("      " + msg.TechnicalDetails);
+                    }
+
                     wr.WriteLine();
-                    wr.WriteLine("      " + msg.TechnicalDetails);
                 }
 
                 wr.WriteLine();
             }
-
-            wr.WriteLine();
-            wr.Close();
+            finally
+            {
+                // The file is closed even when a write fails.
+                wr.Close();
+            }
         }
 
         /// <summary>

@@ -111,8 +111,8 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
                 }
             }
 
-            // Return null to indicate no change is required.
-            return null;
+            // An unknown variable is left as it is.
+            return match.Value;
         }
 
         /// <summary>
@@ -151,7 +151,11 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
             string txt = (string)((object[])prms)[0];
             TextDataFormat textFormat = (TextDataFormat)((object[])prms)[1];
             Clipboard.Clear();
-            Clipboard.SetText(txt, textFormat);
+            // SetText refuses empty text; an empty copy leaves the clipboard cleared.
+            if (txt.Length > 0)
+            {
+                Clipboard.SetText(txt, textFormat);
+            }
         }
 
         #endregion

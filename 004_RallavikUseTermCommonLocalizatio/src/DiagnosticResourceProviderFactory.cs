@@ -51,7 +51,7 @@ namespace Rallavik.UseTerm.Common.Localization
         /// This cache is shared by all providers. It is keyed first by virtual path or class name,
         /// then by culture.
         /// </summary>
-        private static Dictionary<string, Dictionary<CultureInfo, IResourceReader>> resourceCache = null;
+        private static readonly Dictionary<string, Dictionary<CultureInfo, IResourceReader>> resourceCache = new Dictionary<string, Dictionary<CultureInfo, IResourceReader>>();
 
 		/// <summary>
 		/// For global providers the class name is stored in virtualPath. It then serves as both the
@@ -93,66 +93,71 @@ namespace Rallavik.UseTerm.Common.Localization
 
         private void GetResources()
         {
-            // Each call starts a new static cache, so only this provider's entries remain
-            // afterwards.
-            resourceCache = new Dictionary<string, Dictionary<CultureInfo, IResourceReader>>();
-
-            // Outside an HTTP request nothing is loaded and the cache stays empty.
-            if (HttpContext.Current == null)
+            // The cache is shared: a key already loaded by another provider is kept as it is.
+            lock (resourceCache)
             {
-                return;
-            }
-
-            string path;
-            if (this.isGlobal)
-            {
-                // The trailing separator makes Path.GetDirectoryName return the
-                // App_GlobalResources folder itself.
-                path = Path.Combine(HttpRuntime.AppDomainAppPath, String.Format("App_GlobalResources{0}",Path.DirectorySeparatorChar));
-            }
-            else
-            {
-                path = XmlResourceHelper.GetLocalResxBasePath(this.virtualPath);
-            }
-
-            // For example, "Default.aspx" gives "Default.aspx*.resx", and a class key "Strings"
-            // gives "Strings*.resx".
-            string pattern = Path.GetFileName(this.virtualPath) + "*.resx";
-
-            if (!resourceCache.ContainsKey(this.virtualPath))
-            {
-                resourceCache[this.virtualPath] = new Dictionary<CultureInfo, IResourceReader>();
-            }
-
-            foreach (string filePath in Directory.GetFiles(Path.GetDirectoryName(path), pattern))
-            {
-                // Local "Default.aspx.de.resx" has 4 parts with the culture at index 2. Global
-                // "Strings.de.resx" has 3 parts with the culture at index 1. Any other count maps
-                // to the invariant culture.
-                string[] nameParts = Path.GetFileName(filePath).Split(".".ToCharArray());
-                CultureInfo cultureInfo = CultureInfo.InvariantCulture;
-                if (nameParts.Length == 4)
+                if (resourceCache.ContainsKey(this.virtualPath))
                 {
-                    cultureInfo = new CultureInfo(nameParts[2]);
+                    return;
                 }
-                else if (nameParts.Length == 3)
+
+                // Outside an HTTP request nothing is loaded and the cache stays empty.
+                if (HttpContext.Current == null)
                 {
-                    if (this.isGlobal)
+                    return;
+                }
+
+                string path;
+                if (this.isGlobal)
+                {
+                    // The trailing separator makes Path.GetDirectoryName return the
+                    // App_GlobalResources folder itself.
+                    path = Path.Combine(HttpRuntime.AppDomainAppPath, String.Format("App_GlobalResources{0}",Path.DirectorySeparatorChar));
+                }
+                else
+                {
+                    path = XmlResourceHelper.GetLocalResxBasePath(this.virtualPath);
+                }
+
+                // For example, "Default.aspx" gives "Default.aspx.*resx", and a class key "Strings"
+                // gives "Strings.*resx", which leaves out another key's "StringsExtra.resx".
+                string pattern = Path.GetFileName(this.virtualPath) + ".*resx";
+
+                if (!resourceCache.ContainsKey(this.virtualPath))
+                {
+                    resourceCache[this.virtualPath] = new Dictionary<CultureInfo, IResourceReader>();
+                }
+
+                foreach (string filePath in Directory.GetFiles(Path.GetDirectoryName(path), pattern))
+                {
+                    // Local "Default.aspx.de.resx" has 4 parts with the culture at index 2. Global
+                    // "Strings.de.resx" has 3 parts with the culture at index 1. Any other count maps
+                    // to the invariant culture.
+                    string[] nameParts = Path.GetFileName(filePath).Split(".".ToCharArray());
+                    CultureInfo cultureInfo = CultureInfo.InvariantCulture;
+                    if (nameParts.Length == 4)
                     {
-                        cultureInfo = new CultureInfo(nameParts[1]);
+                        cultureInfo = new CultureInfo(nameParts[2]);
                     }
-                }
+                    else if (nameParts.Length == 3)
+                    {
+                        if (this.isGlobal)
+                        {
+                            cultureInfo = new CultureInfo(nameParts[1]);
+                        }
+                    }
 
-                // Add throws if two files map to the same culture.
-                resourceCache[this.virtualPath].Add(cultureInfo, new DiagnosticResourceReader(filePath, false));
-            }
-            // A neutral .resx file must exist, or this indexer throws.
-            IResourceReader resourceReader = resourceCache[this.virtualPath][CultureInfo.InvariantCulture];
-            if (resourceReader != null)
-            {
-                // The diagnostic culture reads the same neutral file. Its reader is the only one
-                // created with true.
-                resourceCache[this.virtualPath].Add(new DiagnosticCultureInfo(), new DiagnosticResourceReader(((DiagnosticResourceReader)resourceReader).FileName, true));
+                    // Add throws if two files map to the same culture.
+                    resourceCache[this.virtualPath].Add(cultureInfo, new DiagnosticResourceReader(filePath, false));
+                }
+                // A neutral .resx file must exist, or this indexer throws.
+                IResourceReader resourceReader = resourceCache[this.virtualPath][CultureInfo.InvariantCulture];
+                if (resourceReader != null)
+                {
+                    // The diagnostic culture reads the same neutral file. Its reader is the only one
+                    // created with true.
+                    resourceCache[this.virtualPath].Add(new DiagnosticCultureInfo(), new DiagnosticResourceReader(((DiagnosticResourceReader)resourceReader).FileName, true));
+                }
             }
         }
 
@@ -166,36 +171,39 @@ namespace Rallavik.UseTerm.Common.Localization
                 culture = System.Globalization.CultureInfo.CurrentUICulture;
             }
 
-            if (!resourceCache.ContainsKey(this.virtualPath))
+            lock (resourceCache)
             {
-                this.GetResources();
-            }
-
-            // The loop exits only through a break. For example, with "de-AT" missing and "de"
-            // cached, "de" is used; with neither, the invariant culture is used. It runs at most
-            // two passes.
-            do
-            {
-                if (resourceCache[this.virtualPath].ContainsKey(culture))
+                if (!resourceCache.ContainsKey(this.virtualPath))
                 {
-                    break;
+                    this.GetResources();
                 }
-                else
+
+                // The loop exits only through a break. For example, with "de-AT" missing and "de"
+                // cached, "de" is used; with neither, the invariant culture is used. It runs at most
+                // two passes.
+                do
                 {
-                    culture = this.GetNativeCulture(culture);
-                    if (!resourceCache[this.virtualPath].ContainsKey(culture))
-                    {
-                        culture = CultureInfo.InvariantCulture;
-                    }
-                    if (culture == CultureInfo.InvariantCulture)
+                    if (resourceCache[this.virtualPath].ContainsKey(culture))
                     {
                         break;
                     }
+                    else
+                    {
+                        culture = this.GetNativeCulture(culture);
+                        if (!resourceCache[this.virtualPath].ContainsKey(culture))
+                        {
+                            culture = CultureInfo.InvariantCulture;
+                        }
+                        if (culture == CultureInfo.InvariantCulture)
+                        {
+                            break;
+                        }
+                    }
                 }
-            }
-            while (readerToUse == null);
+                while (readerToUse == null);
 
-            readerToUse = resourceCache[this.virtualPath][culture];
+                readerToUse = resourceCache[this.virtualPath][culture];
+            }
 
 		    // Every cached reader is a DiagnosticResourceReader, so this cast holds.
 		    return readerToUse == null ? null : ((DiagnosticResourceReader)readerToUse).GetObject(resourceKey);
@@ -205,7 +213,7 @@ namespace Rallavik.UseTerm.Common.Localization
         IResourceReader IResourceProvider.ResourceReader
         {
             // Exposes the neutral-culture reader, or null when nothing is cached for this key.
-            get { return resourceCache.ContainsKey(this.virtualPath)
+            get { lock (resourceCache) return resourceCache.ContainsKey(this.virtualPath)
 		            ? resourceCache[this.virtualPath][CultureInfo.InvariantCulture]
 		            : null;
             }
@@ -227,9 +235,9 @@ namespace Rallavik.UseTerm.Common.Localization
             }
             else
             {
-                // The application's virtual path, without its leading slash, is used as a
-                // case-insensitive regex and removed.
-                pageId = Regex.Replace(pageId, HttpRuntime.AppDomainAppVirtualPath.TrimStart(TRIMCHARS), "", RegexOptions.IgnoreCase);
+                // The application's virtual path, without its leading slash, is removed
+                // case-insensitively from the start of the id, as a whole folder name.
+                pageId = Regex.Replace(pageId, "^/?" + Regex.Escape(HttpRuntime.AppDomainAppVirtualPath.TrimStart(TRIMCHARS)) + "(?=/|$)", "", RegexOptions.IgnoreCase);
             }
 
             // Leading slashes are trimmed so Path.Combine does not treat the id as rooted and drop

@@ -71,10 +71,10 @@ namespace Rallavik.UseTerm.Common.Localization
       // already stored; only a different parent is rejected.
       if (this.nodes.TryGet(lanCode, out existingLanNode))
       {
-        if (existingLanNode.ParentLanguage.LanguageCode != parentLanCode)
+        if (existingLanNode.ParentLanguage?.LanguageCode != parentLanCode)
         {
           throw new InvalidOperationException("Language '" + lanCode + "' was already added to language hierarchy with different parent language '" +
-                                              existingLanNode.ParentLanguage.LanguageCode + "'");
+                                              existingLanNode.ParentLanguage?.LanguageCode + "'");
         }
       }
 

@@ -73,13 +73,22 @@ namespace Rallavik.UseTerm.Common.Localization
 			    foreach (var piece in Pieces)
 			    {
                     var resourceableString = piece as IMultilingualString;
+                    var lst = piece as IList;
 			        if (resourceableString != null)
 			        {
-			            // Nested multilingual pieces are resolved in the same language. Other
-			            // pieces use ToString.
+			            // Nested multilingual pieces, also inside list pieces, are resolved in the
+			            // same language. Other pieces use ToString; null pieces are skipped.
 			            resultBuilder.Append(resourceableString[languageCode]);
 			        }
-			        else
+			        else if (lst != null)
+			        {
+			            foreach (var item in lst)
+			            {
+			                var resourceableItem = item as IMultilingualString;
+			                resultBuilder.Append(resourceableItem != null ? resourceableItem[languageCode] : item.ToString());
+			            }
+			        }
+			        else if (piece != null)
 			        {
 			            resultBuilder.Append(piece.ToString());
 			        }

@@ -17,6 +17,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 			get { return base[key]; }
 			set { 
 				base[key] = value; 
+				Unremove(key);
 				if (plainValues != null)
 					plainValues[key] = value;
 			}
@@ -68,8 +69,18 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 
 		public override void SynchronizedAdd(TKey key, TValue value) {
 			base.SynchronizedAdd(key, value);
+			Unremove(key);
+			// The merged cache may hold a parent's entry under this key, which this level shadows.
 			if (plainValues != null)
-				plainValues.Add(key, value);
+				plainValues[key] = value;
+		}
+
+		/// <summary>
+		/// A key added again to this level is no longer hidden by its earlier removal.
+		/// </summary>
+		void Unremove(TKey key) {
+			if (removedKeys != null)
+				removedKeys.RemoveAll(k => ((Dictionary<TKey, TValue>)inner).Comparer.Equals(k, key));
 		}
 
 		public override bool SynchronizedRemove(TKey key) {

@@ -58,6 +58,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          }
       }
 
+      [field: NonSerialized]
       private event NotifyChangedEventHandler synchronizeChange;
 
       event NotifyChangedEventHandler ISynchronizableObject.SynchronizeChange
@@ -150,7 +151,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
                lck.AcquireWriterLock(-1);
             }
 
-            (this.inner as IDictionary).Add(key, value);
+            this.SynchronizedAdd((TKey)key, (TValue)value);
          }
          finally
          {
@@ -263,7 +264,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             {
                lck.AcquireWriterLock(-1);
             }
-            (this.inner as IDictionary).Remove(key);
+            this.SynchronizedRemove((TKey)key);
          }
          finally
          {
@@ -366,7 +367,8 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             {
                lck.AcquireWriterLock(-1);
             }
-            return ((ICollection<KeyValuePair<TKey, TValue>>)this.inner).Remove(item);
+            TValue val;
+            return this.inner.TryGetValue(item.Key, out val) && EqualityComparer<TValue>.Default.Equals(val, item.Value) && this.SynchronizedRemove(item.Key);
          }
          finally
          {
@@ -421,7 +423,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          catch (ArgumentException e)
          {
             string valueText = value == null ? "''" : value.ToString();
-            throw new Exception("Key is " + key.ToString() + " for " + valueText, e);
+            throw new Exception("Key is " + (key == null ? "''" : key.ToString()) + " for " + valueText, e);
          }
       }
 

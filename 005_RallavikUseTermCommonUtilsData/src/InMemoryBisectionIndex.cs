@@ -199,7 +199,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		{
 			// Null keys compare lower than any other key here: a null key matches a null entry,
 			// and a non-null key always searches to the right of it.
-			bool keyIsNull = Equals(key, default(TKey));
+			bool keyIsNull = key == null;
 
 			int left = 0;
 			int right = array.Count - 1;
@@ -214,10 +214,9 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 				TKey o = default(TKey);
 				TItem oi = array[idx];
 				if (oi != null) o = accessor(oi);
-				if (Equals(o, default(TKey)))
+				if (o == null)
 				{
-					// Key type defaults count as null, so for value types a zero key is handled
-					// like a null.
+					// Only a null key counts as null; a value type's zero key is compared by value.
 					diff = keyIsNull ? 0 : -1;
 				}
 				else

@@ -306,9 +306,8 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
             usedKey = key;
           }
         }
-        else {
-          // A key holding one item is dropped whatever item was passed, without comparing it to
-          // the stored one.
+        else if (Equals(o, item)) {
+          // A key holding one item is dropped only when that item is the one passed.
           dict.Remove(key);
         }
       }

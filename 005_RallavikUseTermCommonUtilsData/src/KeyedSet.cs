@@ -149,7 +149,8 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 			// runs the key hooks.
 			if (MayClearAllAtOnce) {
 				if (dict != null) {
-					dict[GetKeyForItem(item)] = item;
+					dict.Remove(GetKeyForItem(items[index]));
+					AddKey(GetKeyForItem(item), item);
 				}
 				items[index] = item;
 			} else {

@@ -191,13 +191,14 @@ namespace Rallavik.UseTerm.Common.Utils.Data
         }
 
         /// <summary>
-        /// Adds an item without recording it as a change; the flag is reset in finally even if Add
-        /// throws.
+        /// Adds an item without recording it as a change; the flag is restored in finally even if
+        /// Add throws, so a surrounding initialization scope goes on.
         /// </summary>
         public void Load(TItem item)
         {
             Preconditions.NotNull(item, "item");
 
+            bool wasInitializing = initializing;
             try
             {
                 initializing = true;
@@ -205,7 +206,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             }
             finally
             {
-                initializing = false;
+                initializing = wasInitializing;
             }
         }
 
@@ -219,6 +220,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             Preconditions.Ensure(Count == 0, "Count == 0");
             Preconditions.Ensure(!IsDirty, "!IsDirty");
 
+            bool wasInitializing = initializing;
             try
             {
                 initializing = true;
@@ -229,7 +231,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             }
             finally
             {
-                initializing = false;
+                initializing = wasInitializing;
             }
         }
 
@@ -239,6 +241,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             Preconditions.Ensure(Count == 0, "Count == 0");
             Preconditions.Ensure(!IsDirty, "!IsDirty");
 
+            bool wasInitializing = initializing;
             try
             {
                 initializing = true;
@@ -251,7 +254,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             }
             finally
             {
-                initializing = false;
+                initializing = wasInitializing;
             }
         }
 
@@ -344,10 +347,10 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             {
                 ((IInitializable)other).BeginInitialize();
                 base.CloneTo(other);
-                // Changes are copied only if both sets already have a change set; otherwise the
-                // clone ends up with none.
-                if (changeInfoSet != null && other.changeInfoSet != null)
-                    this.changeInfoSet.CloneTo(other.changeInfoSet);
+                // The clone gets a change set of its own when this set has changes, and none
+                // otherwise.
+                if (changeInfoSet != null)
+                    this.changeInfoSet.CloneTo(other.changeInfoSet = other.changeInfoSet ?? new ChangeInfoSet());
                 else
                     other.changeInfoSet = null;
             }

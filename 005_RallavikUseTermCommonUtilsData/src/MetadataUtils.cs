@@ -18,12 +18,12 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 
         /// <summary>
         /// Walks up the base types without inherited lookup, so the type that actually declares the
-        /// attribute is reported. Value types are checked only on themselves, and object itself is
-        /// never checked.
+        /// attribute is reported. Value types are checked only on themselves, object itself is
+        /// never checked, and an interface, having no base type, only on itself.
         /// </summary>
         public static bool TryFindAttributeThroughInheritancehierarchy<TAttribute>(this Type startFromType, out TAttribute attr, out Type foundAtType) where TAttribute: Attribute
         {
-        	while (startFromType != typeof(object))
+        	while (startFromType != null && startFromType != typeof(object))
         	{
         		if (startFromType.TryGetAttribute(false, out attr))
         		{

@@ -87,8 +87,8 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		}
         public static List<InfoStructure> GetVersionsInfo(string dllPath)
         {
-            // A null path is turned into an empty string.
-            dllPath = (string.IsNullOrEmpty(dllPath) ? string.Empty : dllPath);
+            // A null or empty path means the current directory.
+            dllPath = (string.IsNullOrEmpty(dllPath) ? Directory.GetCurrentDirectory() : dllPath);
             var list = new List<InfoStructure>();
             var extra = GetVersionInfo();
             if (extra != null)

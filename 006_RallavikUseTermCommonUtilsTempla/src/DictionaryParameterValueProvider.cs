@@ -33,14 +33,14 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 		{
 			value = null;
 			object v;
-			if (Parameters.TryGetValue(parameterName, out v))
+			// A key stored with a null value has no instance to ask for its type.
+			if (Parameters.TryGetValue(parameterName, out v) && v != null)
 			{
-				// A key stored with a null value throws here, since there is no instance to ask
-				// for its type.
 				value = v.GetType();
 			}
 
-			// The answer rests on the type being non-null, so a missing key reports false.
+			// The answer rests on the type being non-null, so a missing key or a null value
+			// reports false.
 			return value != null;
 		}
 

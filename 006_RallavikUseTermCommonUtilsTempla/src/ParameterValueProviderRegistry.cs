@@ -142,9 +142,9 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 					if (pvp != null && !pvp.ProviderExcluded)
 						if (pvp.TryGetParameter(parameterName, out valueTmp))
 						{
-							// The type is read from the value itself, so a null value throws here;
-							// member providers' TryGetParameterType is not used.
-							value = valueTmp.GetType();
+							// The type is read from the value itself, and a null value is of type
+							// object; member providers' TryGetParameterType is not used.
+							value = valueTmp == null ? typeof(object) : valueTmp.GetType();
 							return true;
 						}
 				}
@@ -160,7 +160,7 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 			parameterName = match.Groups[2].Value;
 			if (!provider.ProviderExcluded && provider.TryGetParameter(parameterName, out valueTmp))
 			{
-				value = valueTmp.GetType();
+				value = valueTmp == null ? typeof(object) : valueTmp.GetType();
 				return true;
 			}
 			else

@@ -46,11 +46,16 @@ namespace Rallavik.UseTerm.Framework.DesignByContract
         public static void NotEmpty(object expression, string expressionText)
         {
             // Overloads are picked at compile time from the argument's static type. A collection
-            // or string held in an object variable lands here, where only null is rejected and
-            // emptiness is never checked.
+            // or string held in an object variable, or a collection without the non-generic
+            // ICollection such as a HashSet, lands here and is checked through enumeration.
             if (expression == null)
             {
                 throw new PostconditionViolatedException(expressionText + " is not null");
+            }
+            var enumerable = expression as IEnumerable;
+            if (enumerable != null && !enumerable.GetEnumerator().MoveNext())
+            {
+                throw new PostconditionViolatedException(expressionText + " is not empty");
             }
         }
 

@@ -70,11 +70,17 @@ namespace Rallavik.UseTerm.Framework.DesignByContract
         /// <param name="expression">Object reference</param>
         public static void NotEmpty(object expression, string expressionText)
         {
-            // Overloads are chosen by static type. A collection, string or Guid passed as object
-            // ends up here, where only null is rejected.
+            // Overloads are chosen by static type. A collection, string or Guid passed as object,
+            // or a collection without the non-generic ICollection such as a HashSet, ends up
+            // here; a collection or string is checked through enumeration.
             if (expression == null)
             {
                 throw new PreconditionViolatedException(expressionText + " is not null");
+            }
+            var enumerable = expression as IEnumerable;
+            if (enumerable != null && !enumerable.GetEnumerator().MoveNext())
+            {
+                throw new PreconditionViolatedException(expressionText + " is not empty");
             }
         }
 
