@@ -125,6 +125,7 @@ namespace UseTerm.Tests
             plain[0] = "z";
             Assert.False(plain.Contains("a"));
             Assert.Throws<ArgumentException>(() => plain[1] = "e");
+            Assert.True(plain.Contains("b"));
 
             var sorted = new InMemoryBisectionIndex<int, Tuple<int>>(t => t.Item1);
             foreach (int key in new[] { 0, -2, 3, -1 })

@@ -149,8 +149,15 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 			// runs the key hooks.
 			if (MayClearAllAtOnce) {
 				if (dict != null) {
-					dict.Remove(GetKeyForItem(items[index]));
-					AddKey(GetKeyForItem(item), item);
+					// The new key is added before the old one goes, so a duplicate leaves the set as it was.
+					TKey oldKey = GetKeyForItem(items[index]);
+					TKey newKey = GetKeyForItem(item);
+					if (comparer.Equals(oldKey, newKey)) {
+						dict[newKey] = item;
+					} else {
+						AddKey(newKey, item);
+						dict.Remove(oldKey);
+					}
 				}
 				items[index] = item;
 			} else {
