@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Rallavik.UseTerm.Common.Localization.Interfaces;
 using Rallavik.UseTerm.Framework.DesignByContract;
-using Rallavik.UseTerm.Common.Localization;
 
 namespace Rallavik.UseTerm.Common.Utils.Templating
 {
@@ -46,12 +45,12 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 		/// </summary>
 		public static IEnumerable<KeyValuePair<string, object>> ForEachExceptTitles(this IDictionary<string, object> dict)
 		{
-			foreach (KeyValuePair<string, object> Entry in dict)
+			foreach (KeyValuePair<string, object> entry in dict)
 			{
-				if (Entry.Key == TitlesKey)
+				if (entry.Key == TitlesKey)
 					continue;
 
-				yield return Entry;
+				yield return entry;
 			}
 		}
 
