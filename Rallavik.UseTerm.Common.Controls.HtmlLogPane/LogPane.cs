@@ -325,7 +325,7 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
             }
 
             // The clipboard needs an STA thread, and Utils runs the copy on one.
-            Utils.CopyToClibpoard(sb.ToString(), TextDataFormat.UnicodeText);
+            Utils.CopyToClipboard(sb.ToString(), TextDataFormat.UnicodeText);
         }
         #endregion
 

@@ -125,7 +125,7 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
             html = resourceRegex.Replace(html, ProcessResources);
         }
 
-        public static void CopyToClibpoard(string text, TextDataFormat textFormat)
+        public static void CopyToClipboard(string text, TextDataFormat textFormat)
         {
             if (text == null)
             {
@@ -141,13 +141,13 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
         }
 
         /// <summary>
-        /// The apartment comes from SetApartmentState in CopyToClibpoard, which is set before the
+        /// The apartment comes from SetApartmentState in CopyToClipboard, which is set before the
         /// thread starts.
         /// </summary>
         [STAThread]
         internal static void CopyToClipboardInternal(object prms)
         {
-            // prms must be object[] { string, TextDataFormat }, as built by CopyToClibpoard.
+            // prms must be object[] { string, TextDataFormat }, as built by CopyToClipboard.
             string txt = (string)((object[])prms)[0];
             TextDataFormat textFormat = (TextDataFormat)((object[])prms)[1];
             Clipboard.Clear();
