@@ -31,8 +31,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 					catch
 					{
 						UserConfig.userSettingsDisabled = true;
-						AppSettingsSection result = null;
-						return result;
+						return null;
 					}
 					// Because the work runs in a finally block, a thread abort cannot stop it
 					// between fetching, creating and saving the section.
@@ -44,8 +43,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 					    // If a section of another type exists under this name, the cast throws
 					    // InvalidCastException.
 					    UserConfig.userSettings = (AppSettingsSection)UserConfig.userConfig.Sections[keyUserSettings];
-						bool flag = UserConfig.userSettings == null;
-						if (flag)
+						if (UserConfig.userSettings == null)
 						{
 						    UserConfig.userSettings = new AppSettingsSection();
 						    // MachineToLocalUser allows the section to be defined at user level,
@@ -70,16 +68,14 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		{
 			get
 			{
-				bool flag = UserConfig.appSettings == null;
-				if (flag)
+				if (UserConfig.appSettings == null)
 				{
 					// If the applicationSettings group is missing or empty, appSettings stays null
 					// and the file is opened again on every call. Only the first section in the
 					// group is used.
 					UserConfig.appConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
 					ConfigurationSectionGroup sectionGroup = UserConfig.appConfig.GetSectionGroup("applicationSettings");
-					bool flag2 = sectionGroup != null && sectionGroup.Sections.Count > 0;
-					if (flag2)
+					if (sectionGroup != null && sectionGroup.Sections.Count > 0)
 					{
 						UserConfig.appSettings = (ClientSettingsSection)sectionGroup.Sections.Get(0);
 					}
@@ -99,27 +95,23 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 			else
 			{
 				AppSettingsSection userSettings = UserConfig.UserSettings;
-				bool flag2 = userSettings == null;
-				if (flag2)
+				if (userSettings == null)
 				{
 				    result = string.Empty;
 				}
 				else
 				{
 					KeyValueConfigurationElement keyValueConfigurationElement = userSettings.Settings[name];
-					bool flag3 = keyValueConfigurationElement != null;
-					if (flag3)
+					if (keyValueConfigurationElement != null)
 					{
 					    result = keyValueConfigurationElement.Value;
 					}
 					else
 					{
-						bool flag4 = UserConfig.AppSettings != null;
-						if (flag4)
+						if (UserConfig.AppSettings != null)
 						{
 							SettingElement settingElement = UserConfig.AppSettings.Settings.Get(name);
-							bool flag5 = settingElement != null;
-							if (flag5)
+							if (settingElement != null)
 							{
 							    result = settingElement.Value.ValueXml.InnerText;
 							    return result;
@@ -208,20 +200,18 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		public static T GetSettingAsEnum<T>(string name, T defaultValue)
 		{
 		    string setting = GetSetting(name);
-		    return (!string.IsNullOrEmpty(setting)) ? (T)((object)Enum.Parse(typeof(T), setting)) : defaultValue;
+		    return (!string.IsNullOrEmpty(setting)) ? (T)Enum.Parse(typeof(T), setting) : defaultValue;
 		}
 		public static void SetSetting(string name, string value)
 		{
-		    bool flag1 = UserSettings != null && UserSettings.Settings != null;
-			if (flag1)
+		    if (UserSettings != null && UserSettings.Settings != null)
 			{
 			    // Removing the key first makes Add replace the value instead of adding to an
 			    // existing entry.
 			    UserSettings.Settings.Remove(name);
 			    UserSettings.Settings.Add(name, value);
 			}
-			bool flag = userConfig != null;
-			if (flag)
+			if (userConfig != null)
 			{
 			    // The user file is saved on every call. Minimal mode writes only the properties
 			    // that changed.
@@ -230,29 +220,25 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		}
 		public static void RemoveSetting(string name)
 		{
-			bool flag = UserSettings != null && UserSettings.Settings != null;
-			if (flag)
+			if (UserSettings != null && UserSettings.Settings != null)
 			{
 			    UserSettings.Settings.Remove(name);
 			}
-			bool flag2 = userConfig != null;
-			if (flag2)
+			if (userConfig != null)
 			{
 			    userConfig.Save(ConfigurationSaveMode.Minimal);
 			}
 		}
 		public static void SetSetting<T>(string name, T value)
 		{
-		    bool flag1 = UserSettings != null;
-			if (flag1)
+		    if (UserSettings != null)
 			{
 			    UserSettings.Settings.Remove(name);
 			    // Invariant formatting lets the getters, which parse with InvariantCulture, read
 			    // the value back.
 			    UserSettings.Settings.Add(name, Convert.ToString(value, CultureInfo.InvariantCulture));
 			}
-			bool flag = userConfig != null;
-			if (flag)
+			if (userConfig != null)
 			{
 			    userConfig.Save(ConfigurationSaveMode.Minimal);
 			}
