@@ -10,7 +10,7 @@ namespace Rallavik.UseTerm.Common.Localization
 	public class DiagnosticResourceSet : ResourceSet
 	{
 		private readonly System.Globalization.CultureInfo culture;
-		private Hashtable resourseTable;
+		private Hashtable resourceTable;
 		private ResourceManager resourceManager;
 
 		public DiagnosticResourceSet(ResourceManager resourceManager, System.Globalization.CultureInfo culture) :
@@ -32,9 +32,9 @@ namespace Rallavik.UseTerm.Common.Localization
 		protected override void ReadResources()
 		{
 			// Later calls reuse the table built the first time.
-			if (resourseTable != null)
+			if (resourceTable != null)
 			{
-				this.Table = resourseTable;
+				this.Table = resourceTable;
 			}
 			else
 			{
@@ -42,7 +42,7 @@ namespace Rallavik.UseTerm.Common.Localization
 				// resource.
 				var invCultureResourceSet = resourceManager.GetResourceSet(CultureInfo.InvariantCulture, true, true);
 
-			    resourseTable = new Hashtable();
+			    resourceTable = new Hashtable();
 			    var enumerator = invCultureResourceSet.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
@@ -50,15 +50,15 @@ namespace Rallavik.UseTerm.Common.Localization
                     // values, such as images, are copied unchanged.
                     if (enumerator.Key is string && enumerator.Value is string)
                     {
-                        resourseTable[enumerator.Key] =
+                        resourceTable[enumerator.Key] =
                             ResourceHasher.GetKeyedResourceIdInBrackets(resourceManager, (string) enumerator.Key);
                     }
                     else
                     {
-                        resourseTable.Add(enumerator.Key, enumerator.Value);
+                        resourceTable.Add(enumerator.Key, enumerator.Value);
                     }
                 }
-                this.Table = resourseTable;
+                this.Table = resourceTable;
 			}
 		}
 	}

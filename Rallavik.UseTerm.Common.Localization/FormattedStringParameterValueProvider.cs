@@ -110,14 +110,7 @@ namespace Rallavik.UseTerm.Common.Localization
 		/// <b>false</b> - нет.</returns>
 		public override bool TryGetParameterTitle(string parameterName, out IMultilingualString title)
 		{
-			try
-			{
-				return base.TryGetParameterTitle(parameterName, out title);
-			}
-			catch
-			{
-				throw;
-			}
+			return base.TryGetParameterTitle(parameterName, out title);
 		}
 
 		#endregion

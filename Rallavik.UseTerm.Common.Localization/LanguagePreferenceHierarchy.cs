@@ -196,7 +196,7 @@ namespace Rallavik.UseTerm.Common.Localization
     public readonly string LanguageCode;
     public readonly LanguagePreferenceHierarchyNode ParentLanguage = null;
     public readonly bool IsRootNode;
-    public readonly LanguagePreferenceHierarchy Hieararchy;
+    public readonly LanguagePreferenceHierarchy Hierarchy;
 
     public static LanguagePreferenceHierarchyNode Current
     {
@@ -250,11 +250,11 @@ namespace Rallavik.UseTerm.Common.Localization
       }
     }
 
-    protected internal LanguagePreferenceHierarchyNode(LanguagePreferenceHierarchy hieararchy, string lanCode) : this(hieararchy, lanCode, null)
+    protected internal LanguagePreferenceHierarchyNode(LanguagePreferenceHierarchy hierarchy, string lanCode) : this(hierarchy, lanCode, null)
     {
     }
 
-    protected internal LanguagePreferenceHierarchyNode(LanguagePreferenceHierarchy hieararchy, string lanCode, 
+    protected internal LanguagePreferenceHierarchyNode(LanguagePreferenceHierarchy hierarchy, string lanCode, 
                                                        LanguagePreferenceHierarchyNode parentLanguage)
     {
       this.LanguageCode = lanCode;
@@ -262,7 +262,7 @@ namespace Rallavik.UseTerm.Common.Localization
       // A node is the root exactly when it has no parent; only the default language node is
       // created that way.
       this.IsRootNode = parentLanguage == null;
-      this.Hieararchy = hieararchy;
+      this.Hierarchy = hierarchy;
     }
 
     /// <summary>

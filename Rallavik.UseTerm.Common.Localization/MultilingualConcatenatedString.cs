@@ -38,10 +38,10 @@ namespace Rallavik.UseTerm.Common.Localization
 			{
 				foreach (var piece in pieces)
 				{
-					var @this = piece as MultilingualConcatenatedString;
-					if (@this != null)
+					var nested = piece as MultilingualConcatenatedString;
+					if (nested != null)
 					{
-						this.pieces.AddRange(@this.pieces);
+						this.pieces.AddRange(nested.pieces);
 					}
 					else
 					{

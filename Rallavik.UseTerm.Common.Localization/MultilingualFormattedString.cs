@@ -100,7 +100,6 @@ namespace Rallavik.UseTerm.Common.Localization
 		/// </summary>
 		public bool EqualsTo(IMultilingualString compared)
 		{
-			int numInCompared = 0;
 			foreach (KeyValuePair<string, string> comparedKeyValuePair in compared.GetLocalizedStrings())
 			{
 				string languageCode = comparedKeyValuePair.Key;
@@ -108,8 +107,6 @@ namespace Rallavik.UseTerm.Common.Localization
 
 				if (this[languageCode] != comparedText)
 					return false;
-
-				numInCompared++;
 			}
 
 			return true;

@@ -37,8 +37,7 @@ namespace Rallavik.UseTerm.Common.Localization
         {
             try
             {
-                var isValid = TryGetParameter(parameterName, out var result);
-                if (isValid)
+                if (TryGetParameter(parameterName, out var result))
                 {
                     value = typeof(IMultilingualString);
                     return true;
