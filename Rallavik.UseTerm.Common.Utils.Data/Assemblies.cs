@@ -112,8 +112,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
                        : assemblyLocalPath;
             try
             {
-                Assembly installEntryPoint = Assembly.Load(assemblyLocalPath);
-                return installEntryPoint;
+                return Assembly.Load(assemblyLocalPath);
             }
             catch (ReflectionTypeLoadException ex)
             {
@@ -138,15 +137,15 @@ namespace Rallavik.UseTerm.Common.Utils.Data
         {
             // Starts as an empty array, so a missing or empty setting visits nothing instead of
             // failing.
-            string[] arrayOfTypes=new string[0];
+            string[] assemblyNames=new string[0];
             try
             {
-                string applaydLaunchModulePath = ConfigurationManager.AppSettings[appSettingKey];
-                if (!string.IsNullOrEmpty(applaydLaunchModulePath))
+                string settingValue = ConfigurationManager.AppSettings[appSettingKey];
+                if (!string.IsNullOrEmpty(settingValue))
                 {
                     // Entries are split on commas only; surrounding spaces are kept and become
                     // part of the name.
-                    arrayOfTypes = applaydLaunchModulePath.Split(',');
+                    assemblyNames = settingValue.Split(',');
                 }
             }
             catch (Exception ex)
@@ -158,7 +157,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             }
             // Called outside the try, so load and type errors surface as they are rather than as a
             // configuration error.
-            ForEachTypeInAssemblies(arrayOfTypes, action);
+            ForEachTypeInAssemblies(assemblyNames, action);
         }
     }
 }

@@ -113,8 +113,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 							SettingElement settingElement = UserConfig.AppSettings.Settings.Get(name);
 							if (settingElement != null)
 							{
-							    result = settingElement.Value.ValueXml.InnerText;
-							    return result;
+							    return settingElement.Value.ValueXml.InnerText;
 							}
 						}
 						result = string.Empty;

@@ -73,9 +73,8 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 			// The first match in the domain's assembly list is used, so which assembly is chosen
 			// depends on load order.
 			Assembly assembly = 
-				AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault((Assembly candidate) => candidate.FullName.Contains("Rallavik"));
-			bool flag = assembly != null;
-			if (flag)
+				AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(candidate => candidate.FullName.Contains("Rallavik"));
+			if (assembly != null)
 			{
 				FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(assembly.Location);
 			    // ProductionVersion holds the assembly version, and FileVersion holds the version
@@ -99,15 +98,15 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             string[] files = Directory.GetFiles(dllPath, "*.dll");
             for (int i = 0; i < files.Length; i++)
             {
-                string text = files[i];
-                string fileName = Path.GetFileName(text);
+                string filePath = files[i];
+                string fileName = Path.GetFileName(filePath);
                 // The name is lowercased, so the filter matches regardless of case.
-                if (!string.IsNullOrEmpty(fileName) && File.Exists(text) && fileName.ToLower().Contains("rallavik"))
+                if (!string.IsNullOrEmpty(fileName) && File.Exists(filePath) && fileName.ToLower().Contains("rallavik"))
                 {
                     FileVersionInfo fileVersionInfo;
                     try
                     {
-                        fileVersionInfo = FileVersionInfo.GetVersionInfo(text);
+                        fileVersionInfo = FileVersionInfo.GetVersionInfo(filePath);
                     }
                     catch
                     {
@@ -123,7 +122,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
                         {
                             // GetAssemblyVersion loads each matching DLL. A file that fails here
                             // is left out without an error.
-                            list.Add(new InfoStructure(fileVersionInfo.InternalName, fileVersionInfo.FileVersion, GetAssemblyVersion(text), 
+                            list.Add(new InfoStructure(fileVersionInfo.InternalName, fileVersionInfo.FileVersion, GetAssemblyVersion(filePath), 
                                 File.GetCreationTime(fileVersionInfo.FileName), File.GetLastWriteTime(fileVersionInfo.FileName)));
                         }
                         catch
