@@ -79,8 +79,7 @@ namespace Rallavik.UseTerm.Abstract
 		private Repository GetRepository()
 		{
 			var searchContextId = searcherManager.GetSearcher(Scope).GetSearchContextId(Scope);
-			var repository = repositoryProvider.Get(usageContext.ContextId, searchContextId);
-			return repository;
+			return repositoryProvider.Get(usageContext.ContextId, searchContextId);
 		}
 
 		private IEnumerable<Term> Scan()

@@ -28,7 +28,7 @@ namespace Rallavik.UseTerm.Abstract.UI
 
         private WritingTermScenario writingSubTermScenario;
         
-        private WritingTermScenario activeScenartio;
+        private WritingTermScenario activeScenario;
 
         private ActionCommand insertSubTermCommand;
 
@@ -60,11 +60,11 @@ namespace Rallavik.UseTerm.Abstract.UI
 
         private UsageContext lastSoughtScopeContext;
 
-        protected WritingTermScenario ActiveScenartio
+        protected WritingTermScenario ActiveScenario
         {
             get
             {
-                return activeScenartio;
+                return activeScenario;
             }
             set
             {
@@ -73,7 +73,7 @@ namespace Rallavik.UseTerm.Abstract.UI
                 // synced, because both syncs read IsActive.
                 writingTermScenario.IsActive = value == writingTermScenario;
                 writingSubTermScenario.IsActive = value == writingSubTermScenario;
-                activeScenartio = value;
+                activeScenario = value;
                 SyncTermDetailsWithSelection();
                 SyncInsertButtonsColor();
             }
@@ -258,19 +258,19 @@ namespace Rallavik.UseTerm.Abstract.UI
 
             // The term scenario is the default and becomes active again whenever the term box gets
             // focus.
-            ActiveScenartio = writingTermScenario;
-            termTextBox.GotFocus += (sender, args) => ActiveScenartio = writingTermScenario;
-            subtermTextBox.GotFocus += (sender, args) => ActiveScenartio = writingSubTermScenario;
+            ActiveScenario = writingTermScenario;
+            termTextBox.GotFocus += (sender, args) => ActiveScenario = writingTermScenario;
+            subtermTextBox.GotFocus += (sender, args) => ActiveScenario = writingSubTermScenario;
 
             // Double-click inserts through whichever scenario is active, exactly as Enter does.
-            terms.DoubleClick += (sender, args) => activeScenartio.OnEnter();
+            terms.DoubleClick += (sender, args) => activeScenario.OnEnter();
             terms.Click += (sender, args) =>
             {
                 // A click on a row that the active scenario does not yet track re-runs its
                 // selection handling. This covers clicks that do not change the list's selected
                 // index.
-                if (activeScenartio.SelectedTermItem == null)
-                    activeScenartio.TermsSelectionChanged();
+                if (activeScenario.SelectedTermItem == null)
+                    activeScenario.TermsSelectionChanged();
             };
         }
 
@@ -282,7 +282,7 @@ namespace Rallavik.UseTerm.Abstract.UI
             this.onSelectedTermAndText = onSelectedTermAndText;
             this.onCancel = onCancel;
 
-            ActiveScenartio = writingTermScenario;
+            ActiveScenario = writingTermScenario;
 
             if (!Visible)
             {
@@ -301,7 +301,7 @@ namespace Rallavik.UseTerm.Abstract.UI
                 searchScopeSelector1.SetSelectedScopeByKeyOrDefaultScope(LastSoughtScopeKey);
             }
             
-            ActiveScenartio.SetTextPrefixInitially(prefix ?? string.Empty);
+            ActiveScenario.SetTextPrefixInitially(prefix ?? string.Empty);
 
             Activate();
         }
@@ -494,11 +494,11 @@ namespace Rallavik.UseTerm.Abstract.UI
                     {
                         if (e.Shift)
                         {
-                            e.Handled = activeScenartio.OnShiftEnter();
+                            e.Handled = activeScenario.OnShiftEnter();
                         }
                         else if (!e.Alt && !e.Control)
                         {
-                            e.Handled = activeScenartio.OnEnter();
+                            e.Handled = activeScenario.OnEnter();
                         }
                     }
                     break;

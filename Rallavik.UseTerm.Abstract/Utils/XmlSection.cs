@@ -34,9 +34,9 @@ namespace Rallavik.UseTerm.Abstract.Utils {
 
     protected override string SerializeSection(ConfigurationElement parentElement, string name, ConfigurationSaveMode saveMode) {
       if (ConfigurationItem != null) {
-        var sb = new XmlSectionWriter(new StringWriter());
-        new XmlSerializer(typeof(T), new XmlRootAttribute(name)).Serialize(sb, ConfigurationItem);
-        return sb.ToString();
+        var writer = new XmlSectionWriter(new StringWriter());
+        new XmlSerializer(typeof(T), new XmlRootAttribute(name)).Serialize(writer, ConfigurationItem);
+        return writer.ToString();
       } else {
         // A null item produces an empty section body.
         return "";

@@ -249,7 +249,7 @@ namespace Rallavik.UseTerm.Abstract.UI.ValueBindings
 		{
 			// With no inverse transformation the result is read-only.
 			HasValue<T> ret = target2SourceTransformation == null ?
-				ret = new HasValue<T>(
+				new HasValue<T>(
 					getter: () => source2TargetTransformation(sourceHV.Value)
 				) :
 				new HasValue<T>(
