@@ -32,9 +32,9 @@ namespace UseTermWordAddin
             DeleteTermsCommand = new ActionCommand(DeleteTerms_Action, isActiveDocumentEditableCondition, activeSelectionHasTermCondition);
             ResyncTermDescrCommand = new ActionCommand(ResyncTermDescr_Action, isActiveDocumentEditableCondition);
 
-            application.WindowSelectionChange += ActiveSelectionChange_Action;
-            application.WindowSelectionChange += ActiveSelectionChange_Action2;
-            application.WindowSelectionChange += ActiveSelectionChange_Action3;
+            application.WindowSelectionChange += ActiveSelectionChange_SuitableForInsertingTerm;
+            application.WindowSelectionChange += ActiveSelectionChange_ParentTermAbove;
+            application.WindowSelectionChange += ActiveSelectionChange_HasTerm;
             application.DocumentChange += () => conditions.Invalidate();
         }
 

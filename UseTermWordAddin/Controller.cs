@@ -82,13 +82,13 @@ namespace UseTermWordAddin
             }
         }
 
-        public bool IsSelectionTextSutableForInsertingTerm
+        public bool IsSelectionTextSuitableForInsertingTerm
         {
             get
             {
                 try
                 {
-                    return termSerializer.IsSelectionTextSutableForInsertingTerm(application.Selection) &&
+                    return termSerializer.IsSelectionTextSuitableForInsertingTerm(application.Selection) &&
                         !ActiveSelectionHasTerm;
                 }catch
                 {
@@ -184,10 +184,10 @@ namespace UseTermWordAddin
 
         private bool activeSelectionIsSuitableForInsertingTerm_Condition()
         {
-            return IsSelectionTextSutableForInsertingTerm;
+            return IsSelectionTextSuitableForInsertingTerm;
         }
 
-        private void ActiveSelectionChange_Action(Word.Selection sel)
+        private void ActiveSelectionChange_SuitableForInsertingTerm(Word.Selection sel)
         {
             activeSelectionIsSuitableForInsertingTermCondition.Invalidate(); 
         }
@@ -197,7 +197,7 @@ namespace UseTermWordAddin
             return IsThereParentTermAbove;
         }
 
-        private void ActiveSelectionChange_Action2(Word.Selection sel)
+        private void ActiveSelectionChange_ParentTermAbove(Word.Selection sel)
         {
             isThereParentTermAboveCondition.Invalidate();
         }
@@ -207,7 +207,7 @@ namespace UseTermWordAddin
             return ActiveSelectionHasTerm;
         }
 
-        private void ActiveSelectionChange_Action3(Word.Selection sel)
+        private void ActiveSelectionChange_HasTerm(Word.Selection sel)
         {
             activeSelectionHasTermCondition.Invalidate();
         }

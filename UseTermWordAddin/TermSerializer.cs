@@ -52,7 +52,7 @@ namespace UseTermWordAddin {
 			};
 		}
 
-		public bool IsSelectionTextSutableForInsertingTerm(Selection selection) =>
+		public bool IsSelectionTextSuitableForInsertingTerm(Selection selection) =>
 			selection != null && selection.Text != null && isSelectionTextSuitableForInsertingTermRegex.IsMatch(selection.Text);
 
 		public bool TryGetParentTermBookmarkAbove(Range range, out Bookmark bookmark) =>
@@ -65,18 +65,18 @@ namespace UseTermWordAddin {
 			WordRoutines.TryGetNextBookmark(range, IsTerm, out bookmark);
 
 		public Bookmark MakeSelectionATerm(Selection selection) {
-			return MakeSelectionATerm(selection, GetOrCreateTermStyle(selection.Document), GenerateBoorkmarkName(level: 0));
+			return MakeSelectionATerm(selection, GetOrCreateTermStyle(selection.Document), GenerateBookmarkName(level: 0));
 		}
 
 		public Bookmark MakeSelectionASubTerm(Selection selection) {
 			Bookmark parentBookmark;
 			// A subterm may only be created below an existing parent term.
 			Preconditions.Ensure(TryGetParentTermBookmarkAbove(selection.Range, out parentBookmark), "TryGetParentTermBookmarkAbove(selection.Range, out parentBookmark)");
-			string bookmarkName = GenerateBoorkmarkName(level: 1);
+			string bookmarkName = GenerateBookmarkName(level: 1);
 			return MakeSelectionATerm(selection, GetOrCreateSubTermStyle(selection.Document), bookmarkName);
 		}
 
-		string GenerateBoorkmarkName(int level) =>
+		string GenerateBookmarkName(int level) =>
 			TermIdPrefix + Guid.NewGuid().ToString("N") + (level > 0 ? "_" + level : null);
 
 		Bookmark MakeSelectionATerm(Selection selection, Microsoft.Office.Interop.Word.Style style, string bookmarkName) {

@@ -309,9 +309,9 @@ namespace UseTermWordAddin
         /// </summary>
         public static bool TryGetNextBookmark(Range range, Func<Bookmark, bool> filter, out Bookmark bookmark)
         {
-            // This holds the original range end, not a document length. Bookmarks starting before
-            // it are skipped so that ones overlapping the original range do not count.
-            int docLength = range.End;
+            // Bookmarks starting before the original range end are skipped so that ones
+            // overlapping the original range do not count.
+            int originalEnd = range.End;
 
             range.Start = range.End;
             range.End = range.Document.Content.End;
@@ -324,7 +324,7 @@ namespace UseTermWordAddin
                 // ReSharper disable once RedundantAssignment
                 bookmark = range.Bookmarks.Get(i);
 
-                if (bookmark.Start < docLength)
+                if (bookmark.Start < originalEnd)
                     continue;
 
                 if (filter(bookmark))

@@ -102,10 +102,10 @@ namespace UseTermWordAddin.UI
         {
             // A local copy means a handler removed between the check and the call cannot cause a
             // null reference.
-            var tmp = this.CanRunInvalidated;
-            if (tmp != null)
+            var handler = this.CanRunInvalidated;
+            if (handler != null)
             {
-                tmp(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
 
             // Enabled is refreshed on every invalidation, after listeners have been notified.
@@ -134,7 +134,7 @@ namespace UseTermWordAddin.UI
 
             // These wrappers are not stored. They stay reachable through the click and
             // invalidation handlers they attach.
-            var insetTermCommand = new RibbonButtonCommand(ribbon.insertTerm, controller.InsertTermCommand);
+            var insertTermCommand = new RibbonButtonCommand(ribbon.insertTerm, controller.InsertTermCommand);
             var insertSubTermCommand = new RibbonButtonCommand(ribbon.insertSubTerm, controller.InsertSubTermCommand);
             var useTermCommand = new RibbonButtonCommand(ribbon.useTerm, controller.InsertTermReferenceCommand);
             var selectPrevTermCommand = new RibbonButtonCommand(ribbon.selectPrevTerm, controller.SelectPrevTermCommand);
