@@ -207,7 +207,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 			{
 				// calculating the center little bit different to avoid an overflow
 				// in the normal case the value should be the same as when calculating the mean 
-				int idx = (int)(left + ((right - left) >> 1));
+				int idx = left + ((right - left) >> 1);
 
 				// comparing maybe by value and null values
 				int diff;

@@ -86,9 +86,8 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		public static string GetSetting(string name)
 		{
 			// A missing setting and an empty setting both come back as an empty string.
-			bool flag = UserConfig.userSettingsDisabled;
 			string result;
-			if (flag)
+			if (UserConfig.userSettingsDisabled)
 			{
 			    result = string.Empty;
 			}
@@ -125,9 +124,8 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		public static int GetSettingAsInt(string name, int defaultValue)
 		{
 		    string setting = GetSetting(name);
-			bool flag = !string.IsNullOrEmpty(setting);
 			int result;
-			if (flag)
+			if (!string.IsNullOrEmpty(setting))
 			{
 				try
 				{
@@ -149,9 +147,8 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		public static DateTime GetSettingAsDateTime(string name, DateTime defaultValue)
 		{
 		    string setting = GetSetting(name);
-			bool flag = !string.IsNullOrEmpty(setting);
             DateTime result;
-			if (flag)
+			if (!string.IsNullOrEmpty(setting))
 			{
 				try
 				{
