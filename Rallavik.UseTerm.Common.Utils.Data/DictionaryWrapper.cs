@@ -89,7 +89,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             try
             {
                // A timeout of -1 waits indefinitely for the lock.
-               lck.AcquireReaderLock(-1);
+               lck.AcquireReaderLock(Timeout.Infinite);
                (this.inner as ICollection).CopyTo(array, index);
             }
             finally
@@ -111,7 +111,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             {
                try
                {
-                  lck.AcquireReaderLock(-1);
+                  lck.AcquireReaderLock(Timeout.Infinite);
                   return inner.Count;
                }
                finally
@@ -148,7 +148,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             if (this.lck != null)
             {
-               lck.AcquireWriterLock(-1);
+               lck.AcquireWriterLock(Timeout.Infinite);
             }
 
             this.SynchronizedAdd((TKey)key, (TValue)value);
@@ -170,7 +170,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             if (this.lck != null)
             {
-               lck.AcquireWriterLock(-1);
+               lck.AcquireWriterLock(Timeout.Infinite);
             }
 
             if (this.MayClearAllAtOnce)
@@ -209,7 +209,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             try
             {
-               lck.AcquireReaderLock(-1);
+               lck.AcquireReaderLock(Timeout.Infinite);
 
                return (this.inner as IDictionary).Contains(key);
             }
@@ -262,7 +262,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             if (this.lck != null)
             {
-               lck.AcquireWriterLock(-1);
+               lck.AcquireWriterLock(Timeout.Infinite);
             }
             this.SynchronizedRemove((TKey)key);
          }
@@ -325,7 +325,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             try
             {
-               lck.AcquireReaderLock(-1);
+               lck.AcquireReaderLock(Timeout.Infinite);
 
                return this.inner.Contains(item);
             }
@@ -346,7 +346,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             try
             {
-               lck.AcquireReaderLock(-1);
+               lck.AcquireReaderLock(Timeout.Infinite);
 
                this.inner.CopyTo(array, arrayIndex);
             }
@@ -365,7 +365,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             if (this.lck != null)
             {
-               lck.AcquireWriterLock(-1);
+               lck.AcquireWriterLock(Timeout.Infinite);
             }
             TValue val;
             return this.inner.TryGetValue(item.Key, out val) && EqualityComparer<TValue>.Default.Equals(val, item.Value) && this.SynchronizedRemove(item.Key);
@@ -391,7 +391,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             if (this.lck != null)
             {
-               lck.AcquireWriterLock(-1);
+               lck.AcquireWriterLock(Timeout.Infinite);
             }
 
             this.SynchronizedAdd(key, value);
@@ -437,7 +437,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             try
             {
-               lck.AcquireReaderLock(-1);
+               lck.AcquireReaderLock(Timeout.Infinite);
 
                return this.inner.ContainsKey(key);
             }
@@ -464,7 +464,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             if (this.lck != null)
             {
-               lck.AcquireWriterLock(-1);
+               lck.AcquireWriterLock(Timeout.Infinite);
             }
 
             return this.SynchronizedRemove(key);
@@ -521,7 +521,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             try
             {
-               lck.AcquireReaderLock(-1);
+               lck.AcquireReaderLock(Timeout.Infinite);
 
                return this.inner.TryGetValue(key, out value);
             }
@@ -563,7 +563,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             {
                if (this.lck != null)
                {
-                  lck.AcquireWriterLock(-1);
+                  lck.AcquireWriterLock(Timeout.Infinite);
                }
 
                // When there are subscribers, the write is split into a remove and an add, so
@@ -600,7 +600,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             try
             {
-               lck.AcquireReaderLock(-1);
+               lck.AcquireReaderLock(Timeout.Infinite);
 
                // While writable and locked, the method returns an enumerator over a copy made
                // under the reader lock. Iterating after the lock is released therefore never sees
@@ -627,7 +627,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             if (!this.readOnly && this.lck != null)
             {
-               lck.AcquireReaderLock(-1);
+               lck.AcquireReaderLock(Timeout.Infinite);
             }
 
             foreach (KeyValuePair<TKey, TValue> val in this.inner)
@@ -707,7 +707,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             {
                try
                {
-                  lck.AcquireReaderLock(-1);
+                  lck.AcquireReaderLock(Timeout.Infinite);
 
                   // A copy of the keys is returned here for the same reason as in GetEnumerator.
                   // The unlocked path returns the live key collection.
@@ -733,7 +733,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             {
                try
                {
-                  lck.AcquireReaderLock(-1);
+                  lck.AcquireReaderLock(Timeout.Infinite);
 
                   // A copy of the values is returned here for the same reason as in GetEnumerator.
                   return new Dictionary<TKey, TValue>(this.inner).Values;
@@ -772,12 +772,12 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             try
             {
-               lck.AcquireReaderLock(-1);
+               lck.AcquireReaderLock(Timeout.Infinite);
 
                if (!this.inner.TryGetValue(key, out existing))
                {
                   // Если не нашли - захватываем писателя и еще раз проверяем.
-                  LockCookie lc = lck.UpgradeToWriterLock(-1);
+                  LockCookie lc = lck.UpgradeToWriterLock(Timeout.Infinite);
 
                   try
                   {

@@ -45,7 +45,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             	var list = EnsureSorted();
             	try
 				{
-					if(threadSafe) lck.AcquireReaderLock(-1);
+					if(threadSafe) lck.AcquireReaderLock(Timeout.Infinite);
 					int foundIdx = BinarySearch(list, key);
 					return foundIdx < 0 ? null : list[foundIdx];
 				}
@@ -70,7 +70,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 			List<TItem> list = EnsureSorted();
 			try
 			{
-				if(threadSafe) lck.AcquireReaderLock(-1);
+				if(threadSafe) lck.AcquireReaderLock(Timeout.Infinite);
 				int middlePosition = BinarySearch(list, key);
 				return middlePosition >= 0;
 			}
@@ -85,7 +85,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             List<TItem> list = EnsureSorted();
 			try
 			{
-				if(threadSafe) lck.AcquireReaderLock(-1);
+				if(threadSafe) lck.AcquireReaderLock(Timeout.Infinite);
 				int middlePosition = BinarySearch(list, key);
 				// A non-negative search result can land anywhere inside a run of equal keys, so
 				// the neighbours on both sides are collected as well.
@@ -102,7 +102,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             List<TItem> list = EnsureSorted();
 			try
 			{
-				if(threadSafe) lck.AcquireReaderLock(-1);
+				if(threadSafe) lck.AcquireReaderLock(Timeout.Infinite);
 				return BinarySearch(list, key);
 			}
 			finally
@@ -116,7 +116,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 			List<TItem> list = EnsureSorted();
 			try
 			{
-				if(threadSafe) lck.AcquireReaderLock(-1);
+				if(threadSafe) lck.AcquireReaderLock(Timeout.Infinite);
 				return list[idx];
 			}
 			finally
@@ -184,7 +184,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		{
 			try
 			{
-				if(threadSafe) lck.AcquireWriterLock(-1);
+				if(threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
 				// Dropping the list makes the next read rebuild it from the owner list, so items
 				// added only through Add and not present in the owner list are lost.
 				indexes = null;
@@ -257,7 +257,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 			{
 				try
 				{
-					if(threadSafe) lck.AcquireWriterLock(-1);
+					if(threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
 					list = indexes;
 					if (list == null)
 					{
@@ -287,7 +287,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
         {
             try
             {
-				if(threadSafe) lck.AcquireWriterLock(-1);
+				if(threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
 				return AddItemToIndex(item);
             }
             finally
@@ -300,7 +300,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
         {
             try
             {
-				if(threadSafe) lck.AcquireWriterLock(-1);
+				if(threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
 				foreach(var item in items) AddItemToIndex(item);
             }
             finally
@@ -324,7 +324,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		{
 			try
 			{
-				if(threadSafe) lck.AcquireWriterLock(-1);
+				if(threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
 				foreach(TItem item in items) RemoveItemFromIndex(item);
 			}
 			finally
@@ -337,7 +337,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		{
 			try
 			{
-				if(threadSafe) lck.AcquireWriterLock(-1);
+				if(threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
 				RemoveItemFromIndex(item);
 			}
 			finally
@@ -399,7 +399,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
         {
             try
             {
-				if(threadSafe) lck.AcquireWriterLock(-1);
+				if(threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
 
 				// While no index is built, changes are ignored, because the next build copies the
 				// owner list anyway.
@@ -431,7 +431,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 			{
 				try
 				{
-					lck.AcquireReaderLock(-1);
+					lck.AcquireReaderLock(Timeout.Infinite);
 					// enumerating has to be made on another list to avoid breaking the chain 
 					// through a foreach-loop seeking through the complete collection
 					var newList = new List<TItem>(list.Count);

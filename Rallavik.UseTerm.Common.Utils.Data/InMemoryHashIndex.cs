@@ -39,7 +39,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
       // writer lock.
       var currdict = EnsureIndexed();
       try {
-        if (threadSafe) lck.AcquireReaderLock(-1);
+        if (threadSafe) lck.AcquireReaderLock(Timeout.Infinite);
         object o;
         if (currdict.TryGetValue(key, out o)) {
           var list = o as IList<TItem>;
@@ -74,7 +74,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
     public bool Contains(TKey key) {
       var currdict = EnsureIndexed();
       try {
-        if (threadSafe) lck.AcquireReaderLock(-1);
+        if (threadSafe) lck.AcquireReaderLock(Timeout.Infinite);
         return currdict.ContainsKey(key);
       }
       finally {
@@ -85,7 +85,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
     public ICollection<TKey> GetAllKeys() {
       var currdict = EnsureIndexed();
       try {
-        if (threadSafe) lck.AcquireReaderLock(-1);
+        if (threadSafe) lck.AcquireReaderLock(Timeout.Infinite);
         // In thread-safe mode a copy is returned, since the live key collection would change under
         // later writes made without the lock.
         if (threadSafe) {
@@ -107,7 +107,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
       var currdict = EnsureIndexed();
       List<TItem> result = null;
       try {
-        if (threadSafe) lck.AcquireReaderLock(-1);
+        if (threadSafe) lck.AcquireReaderLock(Timeout.Infinite);
         object o;
         if (currdict.TryGetValue(key, out o)) {
           var list = o as List<TItem>;
@@ -173,7 +173,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
     /// </summary>
     public void Purge() {
       try {
-        if (threadSafe) lck.AcquireWriterLock(-1);
+        if (threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
         index = null;
       }
       finally {
@@ -190,7 +190,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
       var currdict = index;
       if (currdict == null) {
         try {
-          if (threadSafe) lck.AcquireWriterLock(-1);
+          if (threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
           if (index == null) {
             currdict = new Dictionary<TKey, object>(keyComparer);
             if (ownerList != null) {
@@ -214,7 +214,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
     }
     public void Add(TItem item, bool skipIfItemExists) {
       try {
-        if (threadSafe) lck.AcquireWriterLock(-1);
+        if (threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
         EnsureIndexed();
         TKey usedKey = default(TKey);
         IList usedList = null;
@@ -231,7 +231,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 
     public void Add(IEnumerable<TItem> items, bool skipNonUniueItems) {
       try {
-        if (threadSafe) lck.AcquireWriterLock(-1);
+        if (threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
         EnsureIndexed();
         AddItemsToIndex(items, index, skipNonUniueItems);
       }
@@ -315,7 +315,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 
     public void Remove(IEnumerable<TItem> items) {
       try {
-        if (threadSafe) lck.AcquireWriterLock(-1);
+        if (threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
         EnsureIndexed();
         var usedKey = default(TKey);
         IList usedList = null;
@@ -330,7 +330,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 
     public void Remove(TItem item) {
       try {
-        if (threadSafe) lck.AcquireWriterLock(-1);
+        if (threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
         EnsureIndexed();
         var usedKey = default(TKey);
         IList usedList = null;
@@ -343,7 +343,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 
     private void ownerList_ObjectChanged(object sender, NotifyChangedEventArgs e) {
       try {
-        if (threadSafe) lck.AcquireWriterLock(-1);
+        if (threadSafe) lck.AcquireWriterLock(Timeout.Infinite);
         // Before the first access there is no index, so changes are ignored and picked up by the
         // lazy build. Other change kinds are ignored too.
         if (index != null) {
