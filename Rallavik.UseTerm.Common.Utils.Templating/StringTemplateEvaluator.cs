@@ -47,9 +47,9 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 				return stringTemplate;
 
 			Preconditions.NotNull(parametersProvider, "parametersProvider");
-			var templaterizer = new StringTemplateEvaluator(stringTemplate, parametersProvider, ignoreErrorsOrUnkownParameters);
+			var evaluator = new StringTemplateEvaluator(stringTemplate, parametersProvider, ignoreErrorsOrUnkownParameters);
 			// A new instance per call holds the template and flag for the match callback.
-			return FindParameterRegEx.Replace(stringTemplate, templaterizer.ProcessParameters);
+			return FindParameterRegEx.Replace(stringTemplate, evaluator.ProcessParameters);
 		}
 
 		/// <summary>
@@ -62,8 +62,8 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 				return stringTemplate;
 
 			Preconditions.NotNull(parametersProvider, "parametersProvider");
-			var templaterizer = new StringTemplateEvaluator(stringTemplate, parametersProvider, ignoreErrorsOrUnkownParameters);
-			return FindParameterRegEx.Replace(stringTemplate, templaterizer.ProcessTypeParameters);
+			var evaluator = new StringTemplateEvaluator(stringTemplate, parametersProvider, ignoreErrorsOrUnkownParameters);
+			return FindParameterRegEx.Replace(stringTemplate, evaluator.ProcessTypeParameters);
 		}
 
 		private StringTemplateEvaluator(string stringTemplate, IParameterValueProvider parametersProvider, bool ignoreErrorsOrUnkownParameters)
