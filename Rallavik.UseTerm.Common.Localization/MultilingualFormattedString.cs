@@ -30,7 +30,7 @@ namespace Rallavik.UseTerm.Common.Localization
 			{
 				// A new provider is built on each read so that parameter values resolve for the
 				// requested language.
-				return StringTemplateEvaluator.Evaluate(template[languageCode], new FormattedStringParameterValueProvider(parametersProvider, languageCode), ignoreErrorsOrUnkownParameters);
+				return StringTemplateEvaluator.Evaluate(template[languageCode], new FormattedStringParameterValueProvider(parametersProvider, languageCode), ignoreErrorsOrUnknownParameters);
 			}
 		}
 
@@ -64,13 +64,13 @@ namespace Rallavik.UseTerm.Common.Localization
 		{ }
 
 
-		public MultilingualFormattedString(IMultilingualString template, IParameterValueProvider parametersProvider, bool ignoreErrorsOrUnkownParameters)
+		public MultilingualFormattedString(IMultilingualString template, IParameterValueProvider parametersProvider, bool ignoreErrorsOrUnknownParameters)
 		{
 			Preconditions.NotNull(template, "template");
 
 			this.template = template;
 			this.parametersProvider = parametersProvider;
-			this.ignoreErrorsOrUnkownParameters = ignoreErrorsOrUnkownParameters;
+			this.ignoreErrorsOrUnknownParameters = ignoreErrorsOrUnknownParameters;
 		}
 
 
@@ -113,6 +113,6 @@ namespace Rallavik.UseTerm.Common.Localization
 		}
 
 
-		private bool ignoreErrorsOrUnkownParameters;
+		private bool ignoreErrorsOrUnknownParameters;
 	}
 }

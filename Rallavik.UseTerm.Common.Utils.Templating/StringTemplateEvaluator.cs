@@ -14,7 +14,7 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 	{
 		private readonly IParameterValueProvider parametersProvider;
 		private readonly string stringTemplate;
-		private readonly bool ignoreErrorsOrUnkownParameters;
+		private readonly bool ignoreErrorsOrUnknownParameters;
 
 		/// <summary>
 		/// E.g. ("db", "Id") gives "$(db:Id)", the form the registry splits on its colon.
@@ -40,14 +40,14 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 			return Evaluate(stringTemplate, parametersProvider, false);
 		}
 
-		public static string Evaluate(string stringTemplate, IParameterValueProvider parametersProvider, bool ignoreErrorsOrUnkownParameters)
+		public static string Evaluate(string stringTemplate, IParameterValueProvider parametersProvider, bool ignoreErrorsOrUnknownParameters)
 		{
 			// Null or empty input comes back as is, before the provider is checked.
 			if (string.IsNullOrEmpty(stringTemplate))
 				return stringTemplate;
 
 			Preconditions.NotNull(parametersProvider, "parametersProvider");
-			var evaluator = new StringTemplateEvaluator(stringTemplate, parametersProvider, ignoreErrorsOrUnkownParameters);
+			var evaluator = new StringTemplateEvaluator(stringTemplate, parametersProvider, ignoreErrorsOrUnknownParameters);
 			// A new instance per call holds the template and flag for the match callback.
 			return FindParameterRegEx.Replace(stringTemplate, evaluator.ProcessParameters);
 		}
@@ -56,21 +56,21 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 		/// Swaps each placeholder for a typed accessor text such as V&lt;System.Int32&gt;("Count")
 		/// instead of its value.
 		/// </summary>
-		public static string PrepareEvaluate(string stringTemplate, IParameterValueProvider parametersProvider, bool ignoreErrorsOrUnkownParameters)
+		public static string PrepareEvaluate(string stringTemplate, IParameterValueProvider parametersProvider, bool ignoreErrorsOrUnknownParameters)
 		{
 			if (string.IsNullOrEmpty(stringTemplate))
 				return stringTemplate;
 
 			Preconditions.NotNull(parametersProvider, "parametersProvider");
-			var evaluator = new StringTemplateEvaluator(stringTemplate, parametersProvider, ignoreErrorsOrUnkownParameters);
+			var evaluator = new StringTemplateEvaluator(stringTemplate, parametersProvider, ignoreErrorsOrUnknownParameters);
 			return FindParameterRegEx.Replace(stringTemplate, evaluator.ProcessTypeParameters);
 		}
 
-		private StringTemplateEvaluator(string stringTemplate, IParameterValueProvider parametersProvider, bool ignoreErrorsOrUnkownParameters)
+		private StringTemplateEvaluator(string stringTemplate, IParameterValueProvider parametersProvider, bool ignoreErrorsOrUnknownParameters)
 		{
 			this.stringTemplate = stringTemplate;
 			this.parametersProvider = parametersProvider;
-			this.ignoreErrorsOrUnkownParameters = ignoreErrorsOrUnkownParameters;
+			this.ignoreErrorsOrUnknownParameters = ignoreErrorsOrUnknownParameters;
 		}
 
 		private string ProcessParameters(Match match)
@@ -89,7 +89,7 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 					bool found;
 					try
 					{
-						found = TryGetParameterSafe(parametersProvider, ignoreErrorsOrUnkownParameters, parameter, out value);
+						found = TryGetParameterSafe(parametersProvider, ignoreErrorsOrUnknownParameters, parameter, out value);
 					}
 					catch (Exception ex)
 					{
@@ -98,7 +98,7 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 
 					if (!found)
 					{
-						if (ignoreErrorsOrUnkownParameters)
+						if (ignoreErrorsOrUnknownParameters)
 						{
 							// In tolerant mode an unknown name is left as a visible marker in the
 							// output.
@@ -174,7 +174,7 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 					{
 						// In tolerant mode the error text replaces the placeholder; this marker
 						// has no closing bracket.
-						if (ignoreErrorsOrUnkownParameters)
+						if (ignoreErrorsOrUnknownParameters)
 						{
 							string errorMsg;
 							try
@@ -194,7 +194,7 @@ namespace Rallavik.UseTerm.Common.Utils.Templating
 
 					if (!found)
 					{
-						if (ignoreErrorsOrUnkownParameters)
+						if (ignoreErrorsOrUnknownParameters)
 						{
 							return "[Unknown parameter " + parameter + "]";
 						}
