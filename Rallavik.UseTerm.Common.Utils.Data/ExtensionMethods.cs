@@ -91,12 +91,12 @@ namespace Rallavik.UseTerm.Common.Utils.Data
             }
         }
 
-        public static string JoinToString(this IEnumerable list, string seperator)
+        public static string JoinToString(this IEnumerable list, string separator)
         {
             var sb = new StringBuilder();
             foreach (var o in list)
             {
-                if (sb.Length > 0) sb.Append(seperator);
+                if (sb.Length > 0) sb.Append(separator);
                 if (o != null) sb.Append(o.ToString());
             }
             // Returns null, not an empty string, when nothing was written; null items add nothing,
