@@ -88,7 +88,6 @@ namespace Rallavik.UseTerm.Common.Utils.Data
          {
             try
             {
-               // A timeout of -1 waits indefinitely for the lock.
                lck.AcquireReaderLock(Timeout.Infinite);
                (this.inner as ICollection).CopyTo(array, index);
             }
