@@ -123,10 +123,7 @@ namespace Rallavik.UseTerm.Common.Localization
                 // gives "Strings.*resx", which leaves out another key's "StringsExtra.resx".
                 string pattern = Path.GetFileName(this.virtualPath) + ".*resx";
 
-                if (!resourceCache.ContainsKey(this.virtualPath))
-                {
-                    resourceCache[this.virtualPath] = new Dictionary<CultureInfo, IResourceReader>();
-                }
+                resourceCache[this.virtualPath] = new Dictionary<CultureInfo, IResourceReader>();
 
                 foreach (string filePath in Directory.GetFiles(Path.GetDirectoryName(path), pattern))
                 {
