@@ -55,8 +55,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data
 		public void SetReadOnly()
 		{
 			readOnly=true;
-			if(synchronizeChange!=null)
-				synchronizeChange(this, new NotifyChangedEventArgs(new ChangeInfo("ReadOnly", true, readOnly)));
+			OnSynchronizeChange(new ChangeInfo("ReadOnly", true, readOnly));
 		}
 
 		public virtual int Count
