@@ -80,7 +80,11 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 		/// </summary>
 		void Unremove(TKey key) {
 			if (removedKeys != null)
-				removedKeys.RemoveAll(k => ((Dictionary<TKey, TValue>)inner).Comparer.Equals(k, key));
+				removedKeys.RemoveAll(k => KeyComparer.Equals(k, key));
+		}
+
+		IEqualityComparer<TKey> KeyComparer {
+			get { return ((Dictionary<TKey, TValue>)inner).Comparer; }
 		}
 
 		public override bool SynchronizedRemove(TKey key) {
@@ -135,7 +139,7 @@ namespace Rallavik.UseTerm.Common.Utils.Data {
 		}
 
 		protected Dictionary<TKey, TValue> CreatePlainValues() {
-			Dictionary<TKey, TValue> result = new Dictionary<TKey, TValue>(((Dictionary<TKey, TValue>)inner).Comparer);
+			Dictionary<TKey, TValue> result = new Dictionary<TKey, TValue>(KeyComparer);
 			for (DictionaryStack<TKey, TValue> step = this; step != null; step = step.Parent) {
 				IEnumerator<KeyValuePair<TKey, TValue>> enumerator = step.GetMyEnumerator();
 				while (enumerator.MoveNext()) {
