@@ -181,7 +181,7 @@ namespace Microsoft.Office.Interop.Word
             for (int i = 0; i < text.Length; i++)
             {
                 if (text[i] == '\r')
-                    ends.Add(i + 1 < text.Length && text[i + 1] == '\a' ? i + 2 : i + 1);
+                    ends.Add(ParagraphEnd(i));
                 else if (".!?".IndexOf(text[i]) >= 0 && (i + 1 == text.Length || text[i + 1] == ' '))
                 {
                     int j = i + 1;
