@@ -142,6 +142,16 @@ namespace Microsoft.Office.Interop.Word
             return document;
         }
 
+        /// <summary>
+        /// Opens a file in a window, or shows the window of the document already open from it.
+        /// </summary>
+        internal Document OpenInWindow(object fileName)
+        {
+            object visible = true, missing = Type.Missing;
+            return Open(ref fileName, ref missing, ref missing, ref missing, ref missing, ref missing,
+                ref missing, ref missing, ref missing, ref missing, ref missing, ref visible, ref missing, ref missing, ref missing, ref missing);
+        }
+
         internal void Remove(Document document)
         {
             documents.Remove(document);

@@ -91,11 +91,7 @@ namespace Microsoft.Office.Interop.Word
         public void FollowHyperlink(ref object Address, ref object SubAddress, ref object NewWindow, ref object AddHistory,
             ref object ExtraInfo, ref object Method, ref object HeaderInfo)
         {
-            object visible = true;
-            object missing = Type.Missing;
-            object address = Address;
-            var target = Application.Documents.Open(ref address, ref missing, ref missing, ref missing, ref missing, ref missing,
-                ref missing, ref missing, ref missing, ref missing, ref missing, ref visible, ref missing, ref missing, ref missing, ref missing);
+            var target = Application.Documents.OpenInWindow(Address);
             target.ActiveWindow.Activate();
             string name = SubAddress as string;
             var bookmark = target.bookmarks.FirstOrDefault(b => b.Name == name);

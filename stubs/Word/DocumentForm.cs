@@ -164,9 +164,7 @@ namespace Microsoft.Office.Interop.Word
             {
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                     return;
-                object fileName = dialog.FileName, visible = true, missing = Type.Missing;
-                window.Document.Application.Documents.Open(ref fileName, ref missing, ref missing, ref missing, ref missing, ref missing,
-                    ref missing, ref missing, ref missing, ref missing, ref missing, ref visible, ref missing, ref missing, ref missing, ref missing);
+                window.Document.Application.Documents.OpenInWindow(dialog.FileName);
             }
         }
 
