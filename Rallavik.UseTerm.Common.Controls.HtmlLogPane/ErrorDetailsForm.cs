@@ -1,7 +1,5 @@
 namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
 {
-    using System.IO;
-    using System.Reflection;
     using System.Windows.Forms;
 
     internal partial class ErrorDetailsForm : Form
@@ -60,17 +58,7 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
                     {
                         if (html == null)
                         {
-                            Stream strm =
-                                Assembly.GetExecutingAssembly().GetManifestResourceStream(
-                                    typeof(ErrorDetailsForm).Namespace + ".Design.HTMLErrorDetailsPage.htm");
-
-                            string lHtml;
-                            using (var reader = new StreamReader(strm))
-                            {
-                                lHtml = reader.ReadToEnd();
-                            }
-                            Utils.ProcessInstructions(ref lHtml);
-                            html = lHtml;
+                            html = Utils.LoadPage(typeof(ErrorDetailsForm).Namespace + ".Design.HTMLErrorDetailsPage.htm");
                         }
                     }
                 }

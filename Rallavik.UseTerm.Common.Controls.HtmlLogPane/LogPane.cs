@@ -3,7 +3,6 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
     using System;
     using System.CodeDom.Compiler;
     using System.IO;
-    using System.Reflection;
     using System.Text;
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
@@ -114,17 +113,7 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
                     {
                         if (html == null)
                         {
-                            Stream strm =
-                                Assembly.GetExecutingAssembly().GetManifestResourceStream(
-                                    "Rallavik.UseTerm.Common.Controls.HtmlLogPane.Design.HTMLPage.htm");
-                            string lHtml;
-                            using (var reader = new StreamReader(strm))
-                            {
-                                lHtml = reader.ReadToEnd();
-                            }
-
-                            Utils.ProcessInstructions(ref lHtml);
-                            html = lHtml;
+                            html = Utils.LoadPage("Rallavik.UseTerm.Common.Controls.HtmlLogPane.Design.HTMLPage.htm");
                         }
                     }
                 }

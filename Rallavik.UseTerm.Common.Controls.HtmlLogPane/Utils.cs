@@ -1,6 +1,7 @@
 namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
 {
     using System;
+    using System.IO;
     using System.Reflection;
     using System.Text.RegularExpressions;
     using System.Threading;
@@ -123,6 +124,22 @@ namespace Rallavik.UseTerm.Common.Controls.HtmlLogPane
         {
             html = contextVarRegex.Replace(html, ProcessContextVariables);
             html = resourceRegex.Replace(html, ProcessResources);
+        }
+
+        /// <summary>
+        /// Reads a page embedded in this assembly and processes its instructions.
+        /// </summary>
+        public static string LoadPage(string resourceName)
+        {
+            Stream strm = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
+            string lHtml;
+            using (var reader = new StreamReader(strm))
+            {
+                lHtml = reader.ReadToEnd();
+            }
+
+            ProcessInstructions(ref lHtml);
+            return lHtml;
         }
 
         public static void CopyToClipboard(string text, TextDataFormat textFormat)
